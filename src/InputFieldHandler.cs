@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Tab moves focus to the selectable below the current one and clicks into it when it is an input
+/// field.
+/// </summary>
+public class InputFieldHandler : MonoBehaviour {
+
+	private EventSystem system;
+	
+	private void Start () {
+		system = EventSystem.current;
+	}
+
+	private void Update () {
+		if (Input.GetKeyDown(KeyCode.Tab)) {
+			// Needs something selected; with no current selection this line throws.
+			Selectable next = system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
+			
+			if (next != null) {
+				InputField inputfield = next.GetComponent<InputField>();
+				if (inputfield != null) inputfield.OnPointerClick(new PointerEventData(system));
+
+				system.SetSelectedGameObject(next.gameObject, new BaseEventData(system));
+			}
+		}
+	}
+}

@@ -1,0 +1,72 @@
+using Ricimi;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class fastRegisterLogic : MonoBehaviour
+{
+    public InputField username;
+    public InputField email;
+    public InputField password;
+    public InputField confirm_password;
+    public registerUI ui;
+    public PopupOpener toLogin;
+
+    private WWW response;
+    private WWWForm postData;
+    private int responseFailed;
+
+    public void sendRegister()
+    {
+        if (username.text.Length > 1)
+        {
+            postData = new WWWForm();
+            postData.AddField("username", username.text);
+            responseFailed = 0;
+            response = _GLOBAL.online("fastRegister", _ENV.URL_AUTH, postData, MethodBase.GetCurrentMethod().Name + "Wait");
+            ui.canNotRegister();
+            InvokeRepeating(MethodBase.GetCurrentMethod().Name + "Wait", 0.1f, 0.1f);
+        }
+    }
+
+    private void sendRegisterWait()
+    {
+        if (response.url == string.Empty)
+        {
+            CancelInvoke(MethodBase.GetCurrentMethod().Name);
+            return;
+        }
+
+        if (response.isDone)
+        {
+            _GLOBAL.removeOnlineBlock(MethodBase.GetCurrentMethod().Name);
+            CancelInvoke(MethodBase.GetCurrentMethod().Name);
+        }
+
+        if (response.isDone && response.error != null)
+        {
+            if (response.error == _GLOBAL.HTTPERROR && responseFailed < _GLOBAL.HTTPERRORTRIES)
+            {
+                responseFailed++;
+                response = _GLOBAL.online(response.url, postData);
+                InvokeRepeating(MethodBase.GetCurrentMethod().Name, 0.1f, 0.1f);
+                return;
+            }
+            _GLOBAL.message.printError(response.error, 3f);
+            ui.canRegister();
+        }
+        else if (response.isDone && response.error == null)
+        {
+            if(json.get("status", response) == "error")
+            {
+                ui.canRegister();
+                _GLOBAL.message.printError(json.get("message", response), 3f);
+            }
+            else if (json.get("status", response) == "success")
+            {
+                _GLOBAL.message.startWaiting();
+                GameObject.Find("Canvas").GetComponent<loginLogic>().startLogin(username.text, "AUTOPASS");
+            }
+        }
+    }
+}
