@@ -230,7 +230,7 @@ public class BuyNewTrucks : MonoBehaviour {
                     }
                 } else if (json.get("status", response, string.Empty) == "success") {
                     _GLOBAL.message.printSuccess(json.get("message", response, string.Empty), 3);
-                    User.trucks.Add(Store.UserTruck.storeTruck(response));
+                    User.trucks.Add(Store.UserTruck.storeTruck(response, "data.truck"));
                     // The popup closes and the garage is shown again only on success; on error the
                     // screen stays open.
                     GetComponent<Ricimi.Popup>().Close();

@@ -230,7 +230,7 @@ public class BuyTrucksDirectly : MonoBehaviour {
                 else if (json.get("status", response, string.Empty) == "success")
                 {
                     _GLOBAL.message.printSuccess(json.get("message", response, string.Empty), 3);
-                    User.trucks.Add(Store.UserTruck.storeTruck(response));
+                    User.trucks.Add(Store.UserTruck.storeTruck(response, "data.truck"));
                     // Premium currency drops by the server-reported data.vtp; int.Parse throws if
                     // it is missing.
                     User.me.diamonds -= int.Parse(json.get("data.vtp", response, string.Empty));

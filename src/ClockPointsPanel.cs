@@ -1,7 +1,6 @@
 using UnityEngine;
 using Store;
 using UnityEngine.UI;
-using ConstInfo;
 
 public class ClockPointsPanel : MonoBehaviour
 {

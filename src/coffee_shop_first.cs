@@ -57,7 +57,7 @@ public class coffee_shop_first : MonoBehaviour
 
     public void addOneClock()
     {
-        FindObjectOfType<building>().useClocks(ENUM_BUILDING_TYPE.COFFEE_HOUSE, User.location.id, 1);
+        FindObjectOfType<building>().useClocks(Store.BuildingType.CoffeHouse, User.location.id, 1);
     }
 
     public void openBuyClockpoints ()
@@ -69,13 +69,13 @@ public class coffee_shop_first : MonoBehaviour
     {
         // maxClockPoints is set only by setMaxMoreClocks, so this sends the amount last shown on
         // the "add more" button.
-        FindObjectOfType<building>().useClocks(ENUM_BUILDING_TYPE.COFFEE_HOUSE, User.location.id, maxClockPoints);
+        FindObjectOfType<building>().useClocks(Store.BuildingType.CoffeHouse, User.location.id, maxClockPoints);
     }
 
     // level up
     public void upgradeBuilding()
     {
-        FindObjectOfType<building>().upgradeBuilding(ENUM_BUILDING_TYPE.COFFEE_HOUSE, User.location.id);
+        FindObjectOfType<building>().upgradeBuilding(Store.BuildingType.CoffeHouse, User.location.id);
     }
 
     public void skipTimeAsk()
@@ -89,7 +89,7 @@ public class coffee_shop_first : MonoBehaviour
 
     public void skipTimeProceed ()
     {
-        FindObjectOfType<building>().skipBuildingTime(ENUM_BUILDING_TYPE.COFFEE_HOUSE, User.location.id);
+        FindObjectOfType<building>().skipBuildingTime(Store.BuildingType.CoffeHouse, User.location.id);
     }
 
     public void addClocksCallback(int clocks)
@@ -156,7 +156,7 @@ public class coffee_shop_first : MonoBehaviour
             // user's buildings.
             building = User.building.Find(delegate (CompanyBuildings CompanyBuildings)
             {
-                return CompanyBuildings.building_type == ENUM_BUILDING_TYPE.COFFEE_HOUSE;
+                return CompanyBuildings.building_type == Store.BuildingType.CoffeHouse;
             });
             workingFinish = building.working_finish;
         }
@@ -210,7 +210,7 @@ public class coffee_shop_first : MonoBehaviour
         // get viewing building:
         building = User.building.Find(delegate (CompanyBuildings CompanyBuildings)
         {
-            return CompanyBuildings.building_type == ENUM_BUILDING_TYPE.COFFEE_HOUSE;
+            return CompanyBuildings.building_type == Store.BuildingType.CoffeHouse;
         });
 
         // setup view
@@ -313,7 +313,7 @@ public class coffee_shop_first : MonoBehaviour
         // get building:
         int max_level = _ENV.buildings.buildings.Find(delegate (Building Building)
         {
-            return Building.type == ENUM_BUILDING_TYPE.COFFEE_HOUSE;
+            return Building.type == Store.BuildingType.CoffeHouse;
         }).upgrades.Count;
 
         // paint next upgrade:
@@ -356,7 +356,7 @@ public class coffee_shop_first : MonoBehaviour
                 BuildingUpgradesLevels next_level = _ENV.buildings.buildings
                                                                             .Find(delegate (Building Building)
                                                                             {
-                                                                                    return Building.type == ENUM_BUILDING_TYPE.COFFEE_HOUSE;
+                                                                                    return Building.type == Store.BuildingType.CoffeHouse;
                                                                             }).upgrades
                                                                             .Find(delegate (BuildingUpgradesLevels BuildingUpgradesLevels)
                                                                             {

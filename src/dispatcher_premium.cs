@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Reflection;
 using System;
-using UnityEngine.Networking;
 
 using Ricimi;
 

@@ -2,7 +2,6 @@ using System.Reflection;
 
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.EventSystems;
 
 using Store;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Utilities;
 using UnityEngine.SceneManagement;
-using SimpleJSON;
 using Store;
 
 public class eachOwnMapDispatcher : MonoBehaviour {

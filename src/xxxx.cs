@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Static store of UI text shared across the game. Only the three button Text fields are
