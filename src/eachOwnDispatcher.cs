@@ -254,7 +254,7 @@ public class eachOwnDispatcher : MonoBehaviour {
             // The route bar starts 9 units in and spans 490, and the marker moves right as
             // route_remaining shrinks. For example, with route_distance 245 and 49 left, 490/245 =
             // 2, so the x position is 9 + (490 - 98) = 401.
-            float truckPos = 9 + (490 - (490 / truck.route_distance) * truck.route_remaining);
+            float truckPos = 9 + (490 - (490f / truck.route_distance) * truck.route_remaining);
             routeTruckPosition.transform.localPosition = new Vector3(truckPos, 22, 0);
 
             if (truck.driving_style > 0) {

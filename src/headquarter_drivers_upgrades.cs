@@ -177,20 +177,20 @@ public class headquarter_drivers_upgrades : MonoBehaviour {
 				moreClocksText.text = num.ToString();
 
 
-			// 1
-			}else if(closest == 1 || User.me.clock == 1){
-
-				buttInactive.SetActive(false);
-				buttMore.SetActive(false);
-				buttOneBig.SetActive(true);
-				buttOneSmall.SetActive(false);
-
 			// 0
 			}else if(closest == 0 || User.me.clock == 0){
 
 				buttInactive.SetActive(true);
 				buttMore.SetActive(false);
 				buttOneBig.SetActive(false);
+				buttOneSmall.SetActive(false);
+
+			// 1
+			}else if(closest == 1 || User.me.clock == 1){
+
+				buttInactive.SetActive(false);
+				buttMore.SetActive(false);
+				buttOneBig.SetActive(true);
 				buttOneSmall.SetActive(false);
 			}
 

@@ -26,8 +26,8 @@ public class messages : MonoBehaviour {
 			successGO = successPrefab.GetPopup();
 		}
 		successGO.transform.Find("Top Bar").Find("Text Headline").GetComponent<Text>().text = message;
-		if (IsInvoking(nameof (printSuccess)))
-			CancelInvoke(nameof (printSuccess));
+		if (IsInvoking(nameof (closeSuccess)))
+			CancelInvoke(nameof (closeSuccess));
 		// closeSuccess cancels its own repetition, so the popup closes once after the given time.
 		InvokeRepeating("closeSuccess", time, time);
 	}
@@ -37,8 +37,8 @@ public class messages : MonoBehaviour {
 			infoGO = infoPrefab.GetPopup();
 		}
 		infoGO.transform.Find("Top Bar").Find("Text Headline").GetComponent<Text>().text = message;
-		if (IsInvoking(nameof (printInfo)))
-			CancelInvoke(nameof (printInfo));
+		if (IsInvoking(nameof (closeInfo)))
+			CancelInvoke(nameof (closeInfo));
 		InvokeRepeating("closeInfo", time, time);
 	}
 
@@ -51,8 +51,8 @@ public class messages : MonoBehaviour {
 			message = labels.unknown_error;
 		}
 		warningGO.transform.Find("Top Bar").Find("Text Headline").GetComponent<Text>().text = message.Split ('|')[0];
-		if (IsInvoking(nameof (printError)))
-			CancelInvoke(nameof (printError));
+		if (IsInvoking(nameof (closeWarning)))
+			CancelInvoke(nameof (closeWarning));
 		InvokeRepeating("closeWarning", time, time);
 	}
 

@@ -1,6 +1,6 @@
+using Newtonsoft.Json;
 using Ricimi;
 using Store;
-using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -80,7 +80,10 @@ public class selectServer : MonoBehaviour
                 _ENV.buildings = Building.storeJson(response);
                 _ENV.trucks = Store.Truck.storeJson(response);
                 _ENV.trailers = UserTrailer.storeJson(response, "data.trailers");
-                // TABLES
+                JSONObject tables = new JSONObject(response.text).GetField("data").GetField("tables");
+                foreach (FieldInfo table in typeof(_ENV).GetFields())
+                    if (tables.GetField(table.Name) != null)
+                        table.SetValue(null, JsonConvert.DeserializeObject(tables.GetField(table.Name).Print(), table.FieldType));
                 _GLOBAL.setTime(json.get("data.time", response));
                 User.updateCompany();
                 SceneManager.LoadScene("Game");

@@ -61,10 +61,8 @@ public class eachRegularTransport : MonoBehaviour {
         button.text = labels.load.ToUpper() + "\n" + labels.send.ToUpper();
         wrong_trailer.text = labels.wrong_trailer.ToUpper();
 
-        // Integer division happens first: with total_cantity 100, 346 / 100 is 3, so the full bar
-        // is 300 px and not 346. When total_cantity exceeds 346, the factor is 0 and the bar stays
-        // empty.
-        progressBar.sizeDelta = new Vector2(346 / transport.total_cantity * transport.cantity, 12);
+        // The full bar is 346 px: with total_cantity 400 and cantity 200, it is 173 px wide.
+        progressBar.sizeDelta = new Vector2(346f / transport.total_cantity * transport.cantity, 12);
 
         // These icons are only ever switched on here, never off. A reused card keeps icons from an
         // earlier offer.

@@ -512,7 +512,7 @@ namespace Store
         public static UserTrailer storeTrailer(WWW response, string path)
         {
             var trailer = new UserTrailer();
-            string trailerJSON = json.get(path, response);
+            string trailerJSON = "{" + json.get(path, response) + "}"; // json.get strips the braces of an object, as in storeTruck
 
             trailer.id = int.Parse(json.get("id", trailerJSON));
             trailer.user_id = int.Parse(json.get("user_id", trailerJSON));

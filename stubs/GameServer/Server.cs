@@ -98,9 +98,13 @@ namespace GameServer
             }
             var raw = reply as RawReply;
             var bytes = Encoding.UTF8.GetBytes(raw != null ? raw.Text : JsonConvert.SerializeObject(reply));
-            ctx.Response.ContentType = raw != null ? "text/plain; charset=utf-8" : "application/json; charset=utf-8";
-            ctx.Response.ContentLength64 = bytes.Length;
-            try { ctx.Response.OutputStream.Write(bytes, 0, bytes.Length); ctx.Response.Close(); } catch { }
+            try
+            {
+                ctx.Response.ContentType = raw != null ? "text/plain; charset=utf-8" : "application/json; charset=utf-8";
+                ctx.Response.ContentLength64 = bytes.Length;
+                ctx.Response.OutputStream.Write(bytes, 0, bytes.Length); ctx.Response.Close();
+            }
+            catch { }   // the listener was stopped (the next test's Start) while this request ran
         }
 
         static object Dispatch(string[] parts, NameValueCollection form)
@@ -123,7 +127,9 @@ namespace GameServer
                 return Actions.Err("Unknown action: " + r.Action, "404");
             if (!noSession.Contains(r.Action))
             {
-                r.User = (JObject)World["users"].FirstOrDefault(u => (string)u["id"] == r["user_id"] && (string)u["RUNNING_TOKEN"] == r["token"] && r["token"] != "");
+                // The session fields come last: a caller's own user_id/token field keeps the first value.
+                string id = r.Session("user_id"), token = r.Session("token");
+                r.User = (JObject)World["users"].FirstOrDefault(u => (string)u["id"] == id && (string)u["RUNNING_TOKEN"] == token && token != "");
                 if (r.User == null)
                     return Actions.Err("Invalid session, please log in again", "401");
                 r.User["last_online"] = Now();
@@ -143,7 +149,9 @@ namespace GameServer
         public string Action;
 
         /// <summary>A form field, or "" when absent.</summary>
-        public string this[string key] { get { return Form[key] ?? ""; } }
+        public string this[string key] { get { var v = Form.GetValues(key); return v == null ? "" : v[0]; } }
+
+        internal string Session(string key) { var v = Form.GetValues(key); return v == null ? "" : v[v.Length - 1]; }
     }
 
     public class RawReply

@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static int pending { get { return pendingCount; } }
 
         /// <summary>The error text of a request that got no answer in time.</summary>
-        public static string timeoutError = "Request timeout";
+        public static string timeoutError = "408 Request Timeout";
 
         readonly Task task;
         volatile bool done;
