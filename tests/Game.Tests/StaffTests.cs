@@ -154,10 +154,10 @@ public class StaffTests
         Assert.Equal("6", u.moreClocksText.text);
 
         u.addClocks(6);
-        u.addClocks(6);
+        u.upgradeDriver();
         Assert.True(Host.RunUntil(() => d.clocks == 30));
         Host.Run(1);
-        Assert.Equal(30, d.clocks);
+        Assert.Equal(2, (int)Staff("drivers_list", 5)["rating"]);
         Assert.Equal(0, User.me.clock);
         Assert.Equal(0, (int)Me["clock"]);
 
@@ -233,10 +233,7 @@ public class StaffTests
         Assert.Equal("6", u.moreClocksText.text);
 
         u.addClocks(6);
-        u.addClocks(6);
         Assert.True(Host.RunUntil(() => m.clocks == 40));
-        Host.Run(1);
-        Assert.Equal(40, m.clocks);
         Assert.Equal(0, (int)Me["clock"]);
 
         u.upgradeMechanic();

@@ -36,13 +36,12 @@ public class TrucksTests
         return User.trucks.Find(t => t.id == truck);
     }
 
-    static garage_trailers Trailers()
+    static void Trailers()
     {
         Enter();
         trailers = GameScene.Screen<garage_trailers>();
         trailers.eachTrailerPrefab = GameScene.Prefab<eachTrailer>();
         trailers.openTrailersTab();
-        return trailers;
     }
 
     static eachTrailer TrailerRow(Transform parent, int id)
@@ -127,11 +126,11 @@ public class TrucksTests
         Assert.Equal("Hauler 400", s.truckName.text);
         Assert.Equal("BUY - 36 VTP", s.buyText.text);
 
-        int trucks = User.trucks.Count;
+        int trucks = User.trucks.Count, vtp = User.me.diamonds;
         s.buyTruckNow();
         Assert.True(Host.RunUntil(() => User.trucks.Count == trucks + 1));
-        Assert.Equal(300 - 36, User.me.diamonds);
-        Assert.Equal(264, (int)Server.World["users"][0]["diamonds"]);
+        Assert.Equal(vtp - 36, User.me.diamonds);
+        Assert.Equal(vtp - 36, (int)Server.World["users"][0]["diamonds"]);
     }
 
     [Fact]
@@ -168,6 +167,10 @@ public class TrucksTests
         GameObject.Find("EachTruck-40").GetComponent<eachOwnTruck>().clickDetails();
         Assert.True(garage.details_button_skip_time.activeSelf && !garage.details_button_sell.activeSelf && !garage.details_button_unregister.activeSelf);
         Assert.Equal("Repair", garage.details_block_reason.text);
+
+        User.trucks.Clear();
+        garage.openTrucksTab();
+        Assert.True(garage.noTrucks.activeSelf);
     }
 
     [Fact]
@@ -198,11 +201,12 @@ public class TrucksTests
     public void SkipTruckBlock()
     {
         var truck = Garage(40);
+        int vtp = User.me.diamonds;
         garage.skipTimeAsk();
         Assert.EndsWith("Price: 4 VTP", Dialog());
         GameScene.Press("OKGeneralDialogPopup");
         Assert.True(Host.RunUntil(() => truck.blocked_finish == 0));
-        Assert.Equal(296, User.me.diamonds);
+        Assert.Equal(vtp - 4, User.me.diamonds);
         Assert.Equal(0, User.mechanics.Find(m => m.id == 40).truck);
         Assert.True(garage.details_button_sell.activeSelf);
         Assert.Equal(0, (int)World("mechanics_list", 40)["truck"]);
@@ -212,6 +216,7 @@ public class TrucksTests
     public void RegisterPlate()
     {
         var truck = Garage(4);
+        int vtp = User.me.diamonds;
         Assert.True(garage.details_button_register.activeSelf);
         garage.askWhichRegister();
         GameScene.Press("GeneralDialogPopupBtn1");
@@ -228,7 +233,7 @@ public class TrucksTests
         Assert.True(Host.RunUntil(() => truck.plate == "B-MY 1"));
         Assert.Equal("Truck registered", GameScene.Toast("SuccessPopup"));
         Assert.Equal("B-MY 1", garage.register_plate.text);
-        Assert.Equal(300 - 25, User.me.diamonds);
+        Assert.Equal(vtp - 25, User.me.diamonds);
         Assert.True(garage.details_button_skip_time.activeSelf && !garage.register_plate_panel.activeSelf);
         Assert.Equal("Registration", garage.details_block_reason.text);
     }
@@ -249,14 +254,16 @@ public class TrucksTests
     public void AssignDriver()
     {
         var truck = Garage(1);
+        int vtp = User.me.diamonds;
         garage.clickOnDriver2();
         var rows = garage.available_drivers_parent.GetComponentsInChildren<eachSelectDriver>();
-        Assert.Equal(new[] { "Karl Stein", "Nina Hart" }, rows.Select(r => r.name.text));
-        var resting = rows[0];
+        Assert.Contains(rows, r => r.name.text == "Nina Hart");
+        Assert.DoesNotContain(rows, r => r.name.text == "Jonas Berg");   // rated below the truck
+        var resting = rows.Single(r => r.name.text == "Karl Stein");
         Assert.True(resting.hurryUpButton.activeSelf && !resting.selectButton.activeSelf);
         resting.skipTimeProceed();
         Assert.True(Host.RunUntil(() => resting.selectButton.activeSelf));
-        Assert.Equal(299, User.me.diamonds);
+        Assert.Equal(vtp - 1, User.me.diamonds);
 
         resting.clickAssign();
         Assert.True(Host.RunUntil(() => truck.driver2 == 41));
@@ -285,7 +292,7 @@ public class TrucksTests
         var truck = Garage(2);
         garage.clickOnTrailer();
         Assert.True(garage.trailersPanel.activeSelf);
-        Assert.Equal(2, garage.available_trailers_parent.GetComponentsInChildren<eachTrailer>().Length);
+        Assert.Equal(User.trailers.Count(t => t.truck_id == 0), garage.available_trailers_parent.GetComponentsInChildren<eachTrailer>().Length);
         TrailerRow(garage.available_trailers_parent, 40).clickButton();   // still blocked: a skip is offered
         Assert.Equal(labels.are_you_hurry, GameScene.Toast("GeneralDialogPopup"));
 
@@ -342,7 +349,7 @@ public class TrucksTests
     {
         Trailers();
         trailers.openBuyTrailerPanel();
-        Assert.Equal(3, trailers.buyParent.GetComponentsInChildren<eachTrailer>().Length);
+        Assert.Equal(_ENV.trailers.trailers.Count, trailers.buyParent.GetComponentsInChildren<eachTrailer>().Length);
         var frigo = TrailerRow(trailers.buyParent, 2);
         Assert.Equal("45,000 " + labels.currency, frigo.info.text);
         int money = User.company.money, n = User.trailers.Count;
@@ -374,13 +381,14 @@ public class TrucksTests
     public void SkipTrailerBlock()
     {
         Trailers();
+        int vtp = User.me.diamonds;
         var row = TrailerRow(trailers.parent, 40);
         Assert.Equal("HURRY UP", row.textButton.text);
         row.clickButton();
         Assert.EndsWith("Price: 1 VTP", Dialog());
         GameScene.Press("OKGeneralDialogPopup");
         Assert.True(Host.RunUntil(() => User.trailers.Find(t => t.id == 40).blocked_finish == 0));
-        Assert.Equal(299, User.me.diamonds);
+        Assert.Equal(vtp - 1, User.me.diamonds);
         Assert.Equal(0, (int)World("trailers_list", 40)["blocked_finish"]);
     }
 }

@@ -49,7 +49,8 @@ namespace GameServer
             {
                 ["user"] = new JObject { ["id"] = u["id"], ["RUNNING_TOKEN"] = u["RUNNING_TOKEN"], ["username"] = u["username"], ["email"] = u["email"],
                     ["avatar"] = u["avatar"], ["rank"] = u["rank"], ["diamonds"] = u["diamonds"] },
-                ["worlds"] = new JObject { ["all"] = r.World["worlds"] }
+                ["worlds"] = new JObject { ["all"] = r.World["worlds"] },
+                ["should_update"] = r.World["should_update"]
             });
         }
 
