@@ -20,8 +20,7 @@ public class PrivateMessages : MonoBehaviour {
 	/// </summary>
 	private int distance_each_pm = 165;
 	/// <summary>
-	/// Accumulated height of the rows built so far; it is added to for conversations and reset for
-	/// a single conversation.
+	/// Accumulated height of the rows built so far; it is reset before each list is built.
 	/// </summary>
 	private int scroll_rect_size_pm = 0;
 	private WWWForm postData;
@@ -68,19 +67,19 @@ public class PrivateMessages : MonoBehaviour {
 			} else if (json.get ("status", response, string.Empty) == "success") {
 				Store.pmCollectionStore temp = Store.PM.storeJson (response);
 				GameObject myConversation;
+				scroll_rect_size_pm = 0;
 				foreach (Store.PM myPm in temp.pm) {
 					myConversation = (GameObject)Instantiate(conversationPrefab);
 					myConversation.transform.parent = conversationParent;
 					myConversation.GetComponent<eachConversation>().updateUI(myPm);
 					myConversation.GetComponent<RectTransform>().localScale = Vector3.one;
-					// Never reset here, so refreshing conversations adds to the earlier total.
 					scroll_rect_size_pm += distance_each_pm;
 					conversations_go.Add (myConversation);
 				}
 				conversationParent.sizeDelta = new Vector2(conversationParent.sizeDelta.x, scroll_rect_size_pm);
 				conversationParent.localPosition = new Vector3(0, -5000, conversationParent.localScale.z);
 				
-				// Stays zero only if no conversation was ever added, which shows the empty notice.
+				// Stays zero only if no conversation was added, which shows the empty notice.
 				if (scroll_rect_size_pm == 0) {
 					noMessages.SetActive(true);
 				} else {

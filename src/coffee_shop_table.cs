@@ -225,9 +225,7 @@ public class coffee_shop_table : MonoBehaviour
                         // Once the host has fewer seats than the table, the index goes out of
                         // range and the seat is shown empty.
                         seat.updateSeat(seats_host[loop++]);
-                        // Adds the running index, not one per seat: 3 filled seats give 1 + 2 + 3
-                        // = 6.
-                        nr_clients += loop;
+                        nr_clients++;
                     }
                     catch (Exception)
                     {

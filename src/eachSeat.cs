@@ -113,8 +113,8 @@ public class eachSeat : MonoBehaviour {
         seat_pos = seat_pos_from;
         avatar_pos = avatar_pos_from;
 
-        // Seats above the level of building type 9 are dimmed to 60%.
-        if (User.building.Find(CompanyBuildings => CompanyBuildings.building_type == 9).level < level_need)
+        // Seats above the level of the coffee house (building type 10) are dimmed to 60%.
+        if (User.building.Find(CompanyBuildings => CompanyBuildings.building_type == 10).level < level_need)
             GetComponent<CanvasGroup>().alpha = 0.6f;
         else
             GetComponent<CanvasGroup>().alpha = 1f;

@@ -619,7 +619,7 @@ public class DispatchTests
         Assert.Equal(0.75f, p.image.localScale.x, 3);
         User.me.tutorial = 1;
         Screen.width = 1024; Screen.height = 768;
-        var ui = GameScene.Screen<UI>();
+        GameScene.Screen<UI>();
         Host.Frame();
         Screen.width = 1920; Screen.height = 1080;
         Assert.False(p.enabled);

@@ -25,7 +25,7 @@ namespace GameServer
 
         static JObject ChatMsg(JToken m)
         {
-            return new JObject { ["id"] = m["id"], ["user_id"] = m["user_id"], ["user"] = m["username"], ["avatar"] = m["avatar"], ["message"] = m["message"], ["date"] = m["time"], ["premium"] = m["premium"] };
+            return new JObject { ["id"] = m["id"], ["user_id"] = m["user_id"], ["user"] = m["username"], ["avatar"] = m["avatar"], ["message"] = m["message"], ["date"] = m["time"], ["premium"] = m["premium"] ?? 0 };
         }
 
         static JObject PMRow(Request r, JToken m)
