@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using GameServer;
 using Newtonsoft.Json.Linq;
-using Ricimi;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -223,7 +222,7 @@ public class BuildingsTests
         var p = Tabs<partnership>(t => { }, "first", "status");
         Panel(p, 1);
         Assert.Equal("0 / 10", p.first.clockPoints.text);
-        Assert.True(p.status.tabOpenNew.activeSelf);
+        Assert.True(p.status.taps.activeSelf);
         p.openTab2();
         Panel(p, 2);
         Assert.True(p.seasson.spinner.activeSelf);
@@ -275,6 +274,7 @@ public class BuildingsTests
         });
         Panel(c, 1);
         Assert.Equal("0 / 10", c.first.clockPoints.text);
+        Assert.True(Host.RunUntil(() => !c.table.spinner.activeSelf));   // the table lists itself at start
         c.openTab2();
         Panel(c, 2);
         Assert.True(c.table.spinner.activeSelf);
