@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent)
+        internal static Object Clone(Object original)
         {
             var root = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -16,7 +16,6 @@ namespace UnityEngine
             copy.name = root.name + "(Clone)";
             foreach (var pair in new List<KeyValuePair<object, object>>(map))
                 if (pair.Key is Component src) CopyFields(src, (Component)pair.Value, map);
-            if (parent != null) copy.transform.SetParent(parent, false);
             if (copy.activeInHierarchy) Host.Activate(copy);
             return original is GameObject ? (Object)copy : (Object)map[original];
         }
@@ -50,7 +49,7 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (f.IsInitOnly && !engineType) continue;
-                    bool serialized = f.IsPublic || f.IsDefined(typeof(SerializeField), false);
+                    bool serialized = f.IsPublic;
                     if (!engineType && !serialized && t != typeof(Behaviour)) continue;
                     if (t == typeof(Behaviour) && f.Name != "_enabled") continue;
                     if (f.FieldType == typeof(List<Transform>) || f.Name == "parentT") continue;

@@ -11,8 +11,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float timeScale = 1f;
-        public static float unscaledTime { get { return time; } }
     }
 
     public static class Screen
@@ -21,20 +19,16 @@ namespace UnityEngine
     }
 
     public enum KeyCode { None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, H = 104, KeypadEnter = 271, UpArrow = 273, DownArrow = 274 }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
     public struct Touch
     {
         public Vector2 position, deltaPosition;
-        public TouchPhase phase;
-        public int fingerId;
     }
 
     /// <summary>Input that the host or a test sets before a frame; keys pressed last one frame.</summary>
     public static class Input
     {
         public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
         public static readonly HashSet<int> mouseButtons = new HashSet<int>();
         public static readonly HashSet<int> mouseButtonsDown = new HashSet<int>();
         public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -42,7 +36,6 @@ namespace UnityEngine
         public static Vector3 mousePosition;
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keysHeld.Contains(key) || keysDown.Contains(key); }
         public static bool GetMouseButton(int button) { return mouseButtons.Contains(button); }
         public static bool GetMouseButtonDown(int button) { return mouseButtonsDown.Contains(button); }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
@@ -54,7 +47,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string version = "1.0";
-        public static bool isMobilePlatform;
         public static void OpenURL(string url) { Host.OpenedUrls.Add(url); }
         public static void Quit() { Host.QuitCalled = true; }
     }
@@ -63,7 +55,6 @@ namespace UnityEngine
     {
         public static readonly List<string> messages = new List<string>();
         public static void Log(object message) { messages.Add("" + message); }
-        public static void LogWarning(object message) { messages.Add("" + message); }
         public static void LogError(object message) { messages.Add("" + message); Console.Error.WriteLine("[error] " + message); }
         public static void LogException(Exception exception) { messages.Add(exception.ToString()); Console.Error.WriteLine("[exception] " + exception); }
     }
@@ -73,13 +64,8 @@ namespace UnityEngine
         internal static readonly Dictionary<string, object> values = new Dictionary<string, object>();
         public static int GetInt(string key, int defaultValue = 0) { object v; return values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { values[key] = value; }
-        public static float GetFloat(string key, float defaultValue = 0f) { object v; return values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
-        public static void SetFloat(string key, float value) { values[key] = value; }
         public static string GetString(string key, string defaultValue = "") { object v; return values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); }
-        public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
     }
 
@@ -102,7 +88,6 @@ namespace UnityEngine
         }
 
         public static T FromJson<T>(string json) { return JsonConvert.DeserializeObject<T>(json, settings); }
-        public static string ToJson(object obj) { return JsonConvert.SerializeObject(obj, settings); }
     }
 
     public class Texture : Object
@@ -115,7 +100,6 @@ namespace UnityEngine
         readonly Dictionary<(int, int), Color> pixels = new Dictionary<(int, int), Color>();
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public void SetPixel(int x, int y, Color c) { pixels[(x, y)] = c; }
-        public Color GetPixel(int x, int y) { Color c; return pixels.TryGetValue((x, y), out c) ? c : Color.clear; }
         public void Apply() { }
     }
 
@@ -174,7 +158,6 @@ namespace UnityEngine
         public string state = "Open";
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { state = state }; }
         public void Play(string stateName) { state = stateName; }
-        public void SetTrigger(string name) { }
     }
 
     public static class AudioListener
@@ -190,13 +173,11 @@ namespace UnityEngine
 
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
     }
 
     public class CanvasRenderer : Component
     {
         float alpha = 1f;
         public void SetAlpha(float a) { alpha = a; }
-        public float GetAlpha() { return alpha; }
     }
 }

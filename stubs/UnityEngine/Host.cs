@@ -37,7 +37,7 @@ namespace UnityEngine
             objects.Clear(); invokes.Clear(); routines.Clear(); pendingDestroy.Clear();
             Time.time = 0f; Time.deltaTime = 0f; Time.frameCount = 0;
             PlayerPrefs.values.Clear();
-            Input.Clear(); Input.keysHeld.Clear(); Input.mouseButtons.Clear(); Input.axes.Clear(); Input.touches.Clear();
+            Input.Clear(); Input.mouseButtons.Clear(); Input.axes.Clear(); Input.touches.Clear();
             OpenedUrls.Clear(); QuitCalled = false; activeScene = "";
             AudioListener.volume = 1f;
         }
@@ -215,7 +215,6 @@ namespace UnityEngine
                 if (w is WaitForSeconds ws && Time.time + 1e-4f < ws.until) return;
                 if (w is Coroutine inner && !(inner.done || inner.stopped)) return;
                 if (w is WWW www && !www.isDone) return;
-                if (w is CustomYieldInstruction cy && cy.keepWaiting) return;
                 if (w is NextFrame nf && Time.frameCount <= nf.frame) return;
                 co.waiting = null;
                 var top = co.stack.Peek();
@@ -230,7 +229,7 @@ namespace UnityEngine
                 }
                 var y = top.Current;
                 if (y is WaitForSeconds wfs) wfs.until = Time.time + wfs.seconds;
-                if (y is WaitForSeconds || y is Coroutine || y is WWW || y is CustomYieldInstruction) { co.waiting = y; return; }
+                if (y is WaitForSeconds || y is Coroutine || y is WWW) { co.waiting = y; return; }
                 if (y is IEnumerator nested) { co.stack.Push(nested); continue; }
                 co.waiting = new NextFrame { frame = Time.frameCount };
                 return;
@@ -246,14 +245,6 @@ namespace UnityEngine
         internal float seconds, until;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
 }
 
 namespace UnityEngine.SceneManagement
@@ -261,7 +252,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public bool IsValid() { return true; }
     }
 
     public static class SceneManager

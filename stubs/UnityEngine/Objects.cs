@@ -29,19 +29,14 @@ namespace UnityEngine
             if (t > 0f) { Host.Later(t, () => Destroy(obj)); return; }
             Host.pendingDestroy.Add(obj);
         }
-        public static void DestroyImmediate(Object obj) { Host.DestroyNow(obj); }
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keep = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null); }
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Cloner.Clone(original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone(original, parent); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
+        public static Object Instantiate(Object original) { return Cloner.Clone(original); }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
@@ -77,7 +72,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
     }
 
     public class Behaviour : Component
@@ -93,7 +87,6 @@ namespace UnityEngine
                 if (go != null && go.activeInHierarchy && awoken) Host.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return _enabled && go != null && go.activeInHierarchy; } }
         internal bool awoken, started;
     }
 
@@ -111,9 +104,6 @@ namespace UnityEngine
             var m = Host.FindMethod(GetType(), methodName);
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-        public void StopCoroutine(IEnumerator routine) { foreach (var c in Host.routines) if (c.stack.Contains(routine)) c.stopped = true; }
-        public void StopAllCoroutines() { foreach (var c in Host.routines) if (c.owner == this) c.stopped = true; }
         public static void print(object message) { Debug.Log(message); }
     }
 
@@ -182,8 +172,6 @@ namespace UnityEngine
             list.AddRange(g.GetComponents<T>());
             foreach (var child in g.transform.children.ToArray()) Collect(child.gameObject, inactive, list);
         }
-        public void SendMessage(string methodName) { foreach (var c in components.ToArray()) if (c is MonoBehaviour) Host.Call(c, methodName); }
-        public bool CompareTag(string t) { return tag == t; }
 
         public static GameObject Find(string name)
         {
@@ -214,14 +202,12 @@ namespace UnityEngine
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition, localScale = Vector3.one, localEulerAngles;
-        public Quaternion localRotation = Quaternion.identity, rotation = Quaternion.identity;
 
         public Vector3 position
         {
             get { return parentT == null ? localPosition : parentT.position + localPosition; }
             set { localPosition = parentT == null ? value : value - parentT.position; }
         }
-        public Vector3 eulerAngles { get { return localEulerAngles; } set { localEulerAngles = value; } }
         public Transform parent { get { return parentT; } set { SetParent(value); } }
         public Transform root { get { var t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
@@ -255,10 +241,6 @@ namespace UnityEngine
             parentT.children.Remove(this);
             parentT.children.Insert(Math.Max(0, Math.Min(index, parentT.children.Count)), this);
         }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
         public void Rotate(Vector3 euler) { localEulerAngles += euler; }
         public void Rotate(float x, float y, float z) { localEulerAngles += new Vector3(x, y, z); }
         public void Translate(Vector3 v) { localPosition += v; }
@@ -275,14 +257,4 @@ namespace UnityEngine
     public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
     [AttributeUsage(AttributeTargets.Class)]
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } public AddComponentMenu(string menu, int order) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string t) { } }
 }

@@ -14,8 +14,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> listeners = new List<Delegate>();
-        public void RemoveAllListeners() { listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
         internal object CloneFor(Dictionary<object, object> map)
         {
             var copy = (UnityEventBase)Activator.CreateInstance(GetType());
@@ -32,14 +30,12 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
     }
 }
@@ -81,50 +77,28 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material = new Material();
-        public bool raycastTarget = true;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
         public CanvasRenderer canvasRenderer { get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); } }
         public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { canvasRenderer.SetAlpha(alpha); }
-        public void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha) { color = targetColor; }
     }
 
     public class MaskableGraphic : Graphic { }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
-        public FontStyle fontStyle;
-        public bool supportRichText = true;
     }
 
     public class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
         public Sprite sprite, overrideSprite;
         public Type type;
-        public FillMethod fillMethod;
         public float fillAmount = 1f;
-        public bool preserveAspect;
-    }
-
-    public class RawImage : MaskableGraphic
-    {
-        public Texture texture;
-    }
-
-    public class Mask : UIBehaviour
-    {
-        public bool showMaskGraphic = true;
     }
 
     public class Selectable : UIBehaviour
     {
-        public bool interactable = true;
-        public Graphic targetGraphic;
         /// <summary>The selectable below this one, as the scene's navigation would set it; else the next one made.</summary>
         public Selectable selectOnDown;
         public Selectable FindSelectableOnDown()
@@ -137,29 +111,14 @@ namespace UnityEngine.UI
         public virtual void Select() { var es = EventSystem.current; if (es != null) es.SetSelectedGameObject(gameObject); }
     }
 
-    public class Button : Selectable, IPointerClickHandler
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick = new ButtonClickedEvent();
-        public void OnPointerClick(PointerEventData eventData) { if (interactable) onClick.Invoke(); }
-    }
-
     public class InputField : Selectable, IPointerClickHandler
     {
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
         public class OnChangeEvent : UnityEvent<string> { }
-        public class SubmitEvent : UnityEvent<string> { }
         string _text = "";
         public string text { get { return _text; } set { _text = value ?? ""; onValueChanged.Invoke(_text); } }
-        public int characterLimit;
-        public ContentType contentType;
-        public Graphic placeholder;
-        public Text textComponent;
         public bool isFocused { get; private set; }
         public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public SubmitEvent onEndEdit = new SubmitEvent();
         public void OnPointerClick(PointerEventData eventData) { isFocused = true; Select(); }
-        public void ActivateInputField() { isFocused = true; }
     }
 
     public class Toggle : Selectable
@@ -174,15 +133,13 @@ namespace UnityEngine.UI
     {
         public class SliderEvent : UnityEvent<float> { }
         float _value;
-        public float minValue, maxValue = 1f;
-        public bool wholeNumbers;
+        public float maxValue = 1f;
         public float value
         {
             get { return _value; }
             set
             {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (wholeNumbers) v = Mathf.Round(v);
+                float v = Mathf.Clamp(value, 0f, maxValue);
                 if (v == _value) return;
                 _value = v; onValueChanged.Invoke(v);
             }
@@ -202,28 +159,15 @@ namespace UnityEngine.UI
         public class DropdownEvent : UnityEvent<int> { }
         int _value;
         public List<OptionData> options = new List<OptionData>();
-        public Text captionText;
-        public int value { get { return _value; } set { if (_value == value) return; _value = value; RefreshShownValue(); onValueChanged.Invoke(value); } }
+        public int value { get { return _value; } set { if (_value == value) return; _value = value; onValueChanged.Invoke(value); } }
         public DropdownEvent onValueChanged = new DropdownEvent();
         public void ClearOptions() { options.Clear(); _value = 0; }
         public void AddOptions(List<string> list) { options.AddRange(list.Select(s => new OptionData(s))); }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); }
-        public void RefreshShownValue() { if (captionText != null && _value < options.Count) captionText.text = options[_value].text; }
-    }
-
-    public class ScrollRect : UIBehaviour
-    {
-        public RectTransform content;
-        public float verticalNormalizedPosition = 1f, horizontalNormalizedPosition;
     }
 
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
-        public ScaleMode uiScaleMode;
-        public ScreenMatchMode screenMatchMode;
         public Vector2 referenceResolution = new Vector2(800, 600);
-        public float matchWidthOrHeight;
     }
 }

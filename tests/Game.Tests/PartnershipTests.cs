@@ -56,6 +56,7 @@ public class PartnershipTests
     {
         p.openTab3();
         var m = p.members;
+        Assert.True(Host.RunUntil(() => !m.IsInvoking("getMembersListWait")));
         if (tab == 2) m.openTab2();
         if (tab == 3) m.openTab3();
         Assert.True(Host.RunUntil(() => new[] { m.membersParent, m.invitationsParent, m.requestsParent }[tab - 1].childCount == rows));
@@ -67,6 +68,7 @@ public class PartnershipTests
     {
         GameObject.Find(row).GetComponent<eachInviteRequest>().openPart();
         var pr = GameObject.Find("partnership_profile(Clone)").GetComponent<partnership_profile>();
+        Host.Frame();
         Assert.True(Host.RunUntil(() => pr.details.activeSelf && !pr.IsInvoking("getPartProfileWait")));
         return pr;
     }
