@@ -111,7 +111,7 @@ namespace GameServer
                 return Err("The bonus truck was already given", "409");
             var c = r.User["company"];
             var t = (JObject)r.World["bonus_truck"].DeepClone();
-            t["id"] = r.World["users"].SelectMany(u => u["company"]["trucks_list"]).Select(x => (int)x["id"]).DefaultIfEmpty(0).Max() + 1;
+            t["id"] = NextId(r, "trucks_list");
             t["company_id"] = c["id"];
             t["city"] = c["city_id"];
             ((JArray)c["trucks_list"]).Add(t);

@@ -49,7 +49,7 @@ namespace GameServer
         /// <summary>Keeps an account's part_id/part_name/part_perms (read at login) in step; p null clears them.</summary>
         static void PartAccount(Request r, int userId, JObject p, string perms)
         {
-            var u = r.World["users"].FirstOrDefault(x => (int)x["id"] == userId);
+            var u = SocialUser(r, userId.ToString());
             if (u == null) return;
             u["part_id"] = p == null ? 0 : (int)p["id"];
             u["part_name"] = p == null ? "" : (string)p["name"];
@@ -89,7 +89,7 @@ namespace GameServer
             if ((long)co["money"] < price)
                 return Err("Not enough money", "402");
             co["money"] = (long)co["money"] - price;
-            var p = new JObject { ["id"] = r.World["partnerships"].Select(x => (int)x["id"]).DefaultIfEmpty(0).Max() + 1, ["name"] = name, ["owner_id"] = PartMe(r),
+            var p = new JObject { ["id"] = NextId(r.World["partnerships"]), ["name"] = name, ["owner_id"] = PartMe(r),
                 ["owner_name"] = r.User["username"], ["info"] = "", ["open_request"] = 1, ["current_score"] = 0, ["seassons_score"] = 0, ["members_limit"] = 10,
                 ["wld1"] = 0, ["wld2"] = 0, ["wld3"] = 0, ["members"] = new JArray(), ["invitations"] = new JArray(), ["requests"] = new JArray() };
             ((JArray)r.World["partnerships"]).Add(p);

@@ -11,11 +11,6 @@ namespace GameServer
             return (JObject)r.World["users"].FirstOrDefault(u => (string)u["id"] == id);
         }
 
-        static int SocialNextId(JToken list)
-        {
-            return list.Select(x => (int)x["id"]).DefaultIfEmpty(0).Max() + 1;
-        }
-
         /// <summary>The friendship row between the player and user_id, or null.</summary>
         static JToken Friendship(Request r)
         {
@@ -48,7 +43,7 @@ namespace GameServer
         public static object sendChat(Request r)
         {
             if (r["message"].Trim() == "") return Err("Write a message first");
-            var m = new JObject { ["id"] = SocialNextId(r.World["chat"]), ["channel"] = r["channel"], ["user_id"] = r.User["id"], ["username"] = r.User["username"],
+            var m = new JObject { ["id"] = NextId(r.World["chat"]), ["channel"] = r["channel"], ["user_id"] = r.User["id"], ["username"] = r.User["username"],
                 ["avatar"] = r.User["avatar"], ["time"] = Server.Now(), ["message"] = r["message"], ["premium"] = 0 };
             ((JArray)r.World["chat"]).Add(m);
             return Ok(new JObject { ["chat"] = new JArray(ChatMsg(m)) });
@@ -81,7 +76,7 @@ namespace GameServer
             var to = (JObject)r.World["users"].FirstOrDefault(u => (string)u["username"] == r["to"]);
             if (to == null) return Err("Unknown player: " + r["to"]);
             if (r["message"].Trim() == "") return Err("Write a message first");
-            var m = new JObject { ["id"] = SocialNextId(r.World["pms"]), ["from"] = r.User["id"], ["to"] = to["id"], ["read"] = 0, ["time"] = Server.Now(), ["message"] = r["message"] };
+            var m = new JObject { ["id"] = NextId(r.World["pms"]), ["from"] = r.User["id"], ["to"] = to["id"], ["read"] = 0, ["time"] = Server.Now(), ["message"] = r["message"] };
             ((JArray)r.World["pms"]).Add(m);
             return Ok(new JObject { ["pm"] = new JArray(PMRow(r, m)) }, "Message sent");
         }
@@ -111,7 +106,7 @@ namespace GameServer
         {
             if (SocialUser(r, r["user_id"]) == null) return Err("Unknown player");
             if (Friendship(r) != null) return Err("You already have a friendship with this player");
-            ((JArray)r.World["friends"]).Add(new JObject { ["id"] = SocialNextId(r.World["friends"]), ["friend1"] = r.User["id"], ["friend2"] = int.Parse(r["user_id"]),
+            ((JArray)r.World["friends"]).Add(new JObject { ["id"] = NextId(r.World["friends"]), ["friend1"] = r.User["id"], ["friend2"] = int.Parse(r["user_id"]),
                 ["sender"] = r.User["id"], ["accepted"] = 0 });
             return Ok(null, "Friend request sent");
         }
@@ -231,7 +226,7 @@ namespace GameServer
         {
             var f = Friendship(r);
             if (f == null || (int)f["accepted"] != 1) return Err("You can visit only your friends");
-            ((JArray)r.World["seats"]).Add(new JObject { ["id"] = SocialNextId(r.World["seats"]), ["host"] = int.Parse(r["user_id"]), ["visitor_id"] = r.User["id"],
+            ((JArray)r.World["seats"]).Add(new JObject { ["id"] = NextId(r.World["seats"]), ["host"] = int.Parse(r["user_id"]), ["visitor_id"] = r.User["id"],
                 ["collected"] = 0, ["time"] = Server.Now() });
             return Ok(null, "Coffee served");
         }

@@ -1,5 +1,6 @@
 // Stand-in for the game's server: trucks and trailers (buying, selling, plates, drivers, trailers, skipping blocks).
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 
@@ -24,7 +25,13 @@ namespace GameServer
 
         static int NextId(Request r, string list)
         {
-            return r.World["users"].SelectMany(u => u["company"][list]).Select(x => (int)x["id"]).DefaultIfEmpty(0).Max() + 1;
+            return NextId(r.World["users"].SelectMany(u => u["company"][list]));
+        }
+
+        /// <summary>One more than the highest id in the rows (1 for none).</summary>
+        static int NextId(IEnumerable<JToken> rows)
+        {
+            return rows.Select(x => (int)x["id"]).DefaultIfEmpty(0).Max() + 1;
         }
 
         /// <summary>Diamonds for skipping a block: DIAMONDS_PER_HOUR per started hour left, times n of a "reason|n".</summary>
