@@ -20,9 +20,7 @@ public class BuildingsTests
         Harness.StartLoggedIn();
         GameScene.Canvas.AddComponent<enLang>().applyGameLang();
         GameScene.Wire(GameScene.Canvas.AddComponent<companiesSprites>());
-        var h = GameScene.Screen<HeaderUI>();
-        h.tooltipMoney.AddComponent<CanvasGroup>();
-        h.tooltipDiamonds.AddComponent<CanvasGroup>();
+        GameScene.Header();
         new GameObject("building").AddComponent<building>();
         var s = GameScene.Screen<T>(false);
         set?.Invoke(s);

@@ -119,6 +119,21 @@ public static class GameScene
         return go == null ? null : go.GetComponentsInChildren<Text>().First().text;
     }
 
+    /// <summary>Frames until that toast shows the text (5 s at most).</summary>
+    public static bool Shown(string popup, string text)
+    {
+        return Host.RunUntil(() => Toast(popup) == text, 5);
+    }
+
+    /// <summary>The header, its tooltips faded through their CanvasGroups as in the scene.</summary>
+    public static HeaderUI Header()
+    {
+        var h = Screen<HeaderUI>();
+        h.tooltipMoney.AddComponent<CanvasGroup>();
+        h.tooltipDiamonds.AddComponent<CanvasGroup>();
+        return h;
+    }
+
     public static void Press(string button)
     {
         GameObject.Find(button).GetComponent<BasicButton>().OnPointerClick(null);

@@ -25,11 +25,6 @@ public class HeaderTests
         return h;
     }
 
-    static bool Shown(string popup, string text)
-    {
-        return Host.RunUntil(() => GameScene.Toast(popup) == text, 5);
-    }
-
     /// <summary>Frames until done, giving getUpdate2's worker thread real time to parse.</summary>
     static bool Refreshed(Func<bool> done)
     {
@@ -205,7 +200,7 @@ public class HeaderTests
         p.askForPremiumTable();
         Assert.Equal(labels.buy_premium_table.Replace("%price%", "100"), GameObject.Find("DialogPopupMessage").GetComponent<Text>().text);
         GameScene.Press("OKGeneralDialogPopup");
-        Assert.True(Shown("SuccessPopup", "SUCCESS"));
+        Assert.True(GameScene.Shown("SuccessPopup", "SUCCESS"));
         Assert.Equal(200, User.me.diamonds);
         Assert.Equal((int)Me["premium_table"], User.me.premium_table);
         Assert.True(User.me.premium_table > _GLOBAL.getTime() + 29 * 86400);
@@ -222,7 +217,7 @@ public class HeaderTests
         var p = GameScene.Screen<premium>();
         Me["diamonds"] = 999;
         p.getVTP();
-        Assert.True(Shown("SuccessPopup", "SUCCESS"));
+        Assert.True(GameScene.Shown("SuccessPopup", "SUCCESS"));
         Assert.Equal(999, User.me.diamonds);
 
         p.askForChangeCompany();
@@ -314,7 +309,7 @@ public class HeaderTests
         int trucks = User.trucks.Count;
         Tutorial.lastIndex = 27;
         t.tutorialCheck();   // step 28 asks for the bonus truck
-        Assert.True(Shown("InfoPopup", "You received a Hauler 400 as a gift"));
+        Assert.True(GameScene.Shown("InfoPopup", "You received a Hauler 400 as a gift"));
         Assert.Equal(trucks + 1, User.trucks.Count);
         Assert.Equal((int)Me["company"]["trucks_list"].Last()["id"], User.trucks.Last().id);
         Assert.Equal(1, (int)Me["bonus_truck"]);

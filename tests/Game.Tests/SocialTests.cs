@@ -18,9 +18,7 @@ public class SocialTests
     {
         Harness.StartLoggedIn();
         GameScene.Canvas.AddComponent<enLang>().applyGameLang();
-        var h = GameScene.Screen<HeaderUI>();
-        h.tooltipMoney.AddComponent<CanvasGroup>();
-        h.tooltipDiamonds.AddComponent<CanvasGroup>();
+        GameScene.Header();
         if (chat) GameScene.Screen<smallChat>();
         var p = PopupOf<ProfileScreen>();
         p.eachTruckPrefab = GameScene.Prefab<eachProfileTruck>();
@@ -60,7 +58,6 @@ public class SocialTests
 
     static T Row<T>(Transform parent, int i) { return parent.GetChild(i).GetComponent<T>(); }
 
-    static bool Shown(string popup, string text) { return Host.RunUntil(() => GameScene.Toast(popup) == text, 5); }
 
     /// <summary>trucker2 writes on channel 0.</summary>
     static void Say(int id, string text)
@@ -180,7 +177,7 @@ public class SocialTests
 
         p.message_replay.text = "See you there";
         p.sendReplay();
-        Assert.True(Shown("SuccessPopup", "Message sent"));
+        Assert.True(GameScene.Shown("SuccessPopup", "Message sent"));
         Assert.True(Host.RunUntil(() => p.pmParent.childCount == 3));
         Assert.Equal("See you there", Row<eachPM>(p.pmParent, 2).message.text);
         Assert.Equal(102, (int)Server.World["pms"].Last()["to"]);
@@ -199,7 +196,7 @@ public class SocialTests
 
         s.message.text = "Need a trailer?";
         s.sendNewPM();
-        Assert.True(Shown("SuccessPopup", "Message sent"));
+        Assert.True(GameScene.Shown("SuccessPopup", "Message sent"));
         Assert.True(Host.RunUntil(() => GameObject.Find("sendPM(Clone)") == null && list.conversationParent.childCount == 1
             && Row<eachConversation>(list.conversationParent, 0).message.text == "YOU: Need a trailer?"));
     }
@@ -231,7 +228,7 @@ public class SocialTests
         var coffee = User.building.Find(b => b.building_type == 10);
         coffee.level = 0;
         p.requestFriend();
-        Assert.True(Shown("WarningPopup", labels.no_coffee_house));
+        Assert.True(GameScene.Shown("WarningPopup", labels.no_coffee_house));
         Assert.Empty(Server.World["friends"]);
 
         coffee.level = 1;

@@ -15,19 +15,12 @@ public class StaffTests
     {
         Harness.StartLoggedIn();
         GameScene.Canvas.AddComponent<enLang>().applyGameLang();
-        var h = GameScene.Screen<HeaderUI>();
-        h.tooltipMoney.AddComponent<CanvasGroup>();
-        h.tooltipDiamonds.AddComponent<CanvasGroup>();
+        GameScene.Header();
         GameScene.Screen<Tutorial>();
         var s = GameScene.Screen<T>();
         if (typeof(E) != typeof(T)) GameScene.Wire(s.gameObject.AddComponent<E>());
         Host.Frame();
         return s;
-    }
-
-    static bool Shown(string popup, string text)
-    {
-        return Host.RunUntil(() => GameScene.Toast(popup) == text, 5);
     }
 
     [Fact]
@@ -43,7 +36,7 @@ public class StaffTests
         Assert.Equal("1800 " + labels.currency + "/" + labels.day, row.wage.text);
 
         row.hireDriver();
-        Assert.True(Shown("SuccessPopup", "Driver hired"));
+        Assert.True(GameScene.Shown("SuccessPopup", "Driver hired"));
         Assert.True(Host.RunUntil(() => s.parent.childCount == 3 && !s.spinner.activeSelf));
         Assert.Equal("Eva Lang", User.drivers.Last().name);
         Assert.Equal("Eva Lang", (string)Me["company"]["drivers_list"].Last()["name"]);
@@ -62,7 +55,7 @@ public class StaffTests
         Assert.Equal("Rita Sommer", row.name.text);
 
         row.hireMechanic();
-        Assert.True(Shown("SuccessPopup", "Mechanic hired"));
+        Assert.True(GameScene.Shown("SuccessPopup", "Mechanic hired"));
         Assert.True(Host.RunUntil(() => s.parent.childCount == 3 && !s.spinner.activeSelf));
         Assert.Equal("Rita Sommer", User.mechanics.Last().name);
         Assert.Equal("Rita Sommer", (string)Me["company"]["mechanics_list"].Last()["name"]);
@@ -84,7 +77,7 @@ public class StaffTests
         s.firstname.text = "Ada";
         s.surname.text = "Roe";
         s.hire();
-        Assert.True(Shown("SuccessPopup", "Driver hired"));
+        Assert.True(GameScene.Shown("SuccessPopup", "Driver hired"));
         Assert.Equal("Ada Roe", User.drivers.Last().name);
         Assert.Equal(260, User.me.diamonds);
         Assert.Equal(260, (int)Me["diamonds"]);
@@ -93,7 +86,7 @@ public class StaffTests
         Me["clock"] = 9;
         s.selectType("mechanic");
         s.hire();
-        Assert.True(Shown("WarningPopup", "Not enough VTP"));
+        Assert.True(GameScene.Shown("WarningPopup", "Not enough VTP"));
         Assert.True(Host.RunUntil(() => User.me.clock == 9));
         Assert.Equal(260, User.me.diamonds);
     }
@@ -135,7 +128,7 @@ public class StaffTests
 
         s.fireAsk();
         GameScene.Press("OKGeneralDialogPopup");
-        Assert.True(Shown("SuccessPopup", "Driver fired"));
+        Assert.True(GameScene.Shown("SuccessPopup", "Driver fired"));
         Host.Frame();
         Assert.Null(User.drivers.Find(d => d.id == 41));
         Assert.Null(Staff("drivers_list", 41));
@@ -210,7 +203,7 @@ public class StaffTests
 
         s.fireAsk();
         GameScene.Press("OKGeneralDialogPopup");
-        Assert.True(Shown("SuccessPopup", "Mechanic fired"));
+        Assert.True(GameScene.Shown("SuccessPopup", "Mechanic fired"));
         Host.Frame();
         Assert.Equal(3, s.parent.childCount);
         Assert.Null(Staff("mechanics_list", 40));
