@@ -104,14 +104,6 @@ namespace UnityEngine
 
         static bool Alive(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
 
-        internal static void Later(float t, Action a)
-        {
-            var holder = new GameObject("~later");
-            var r = holder.AddComponent<MonoBehaviour>();
-            r.StartCoroutine(Delay(t, a, holder));
-        }
-        static IEnumerator Delay(float t, Action a, GameObject holder) { yield return new WaitForSeconds(t); a(); DestroyNow(holder); }
-
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo FindMethod(Type type, string name)
         {

@@ -22,12 +22,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return o != null; }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t)
+        public static void Destroy(Object obj)
         {
-            if (ReferenceEquals(obj, null)) return;
-            if (t > 0f) { Host.Later(t, () => Destroy(obj)); return; }
-            Host.pendingDestroy.Add(obj);
+            if (!ReferenceEquals(obj, null)) Host.pendingDestroy.Add(obj);
         }
         public static void DontDestroyOnLoad(Object target)
         {
