@@ -207,6 +207,7 @@ public class Chat : MonoBehaviour {
 
 
 	public void closeChat(){
+		_GLOBAL.removeOnlineBlock (nameof (getChatWait));
 		Destroy (gameObject);
 	}
 

@@ -314,6 +314,8 @@ public class accountancy_first : MonoBehaviour
                     setButtons(next_level);
                 }
 
+                getMandatoryBuilding(next_level);
+
                 // Percentage filled, for example 30/120 gives 25 %. The float division gives no
                 // exception on 0 points needed.
                 percentProgress.text = Mathf.RoundToInt(100f / building.next_level_points * building.current_points) + " %";

@@ -700,6 +700,8 @@ public class esLang : MonoBehaviour
         #region lists
         // Each Translate pairs a key with its Spanish display text. Lookups match on the key, so
         // the key text must stay exactly as the game data spells it, including case and spaces.
+        labels._trailers.Clear();
+        labels._cargos.Clear();
         labels._trailers.Add(new Translate("Frigo", "Enfriador"));
         labels._trailers.Add(new Translate("Isothermal", "Isotérmica"));
         labels._trailers.Add(new Translate("Tarpaulin", "Lona alquitranada"));

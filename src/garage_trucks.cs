@@ -180,6 +180,7 @@ public class garage_trucks : MonoBehaviour {
 		} else {
 			this.for_city.gameObject.SetActive (false);
 			this.for_long_haul.gameObject.SetActive (true);
+			this.trailer.gameObject.SetActive(true);
 			if (truck.trailer_id == 0) {
 				this.trailer.sprite = Sprites.getTrailer(0);
 			} else {

@@ -630,9 +630,9 @@ public class itLang : MonoBehaviour {
         // %time% stays literal.
         labels.seasson_end_in = "La stagione finisce tra %time%";
 
-        // The Translate pairs are English key first, then Italian text. Each call appends, so
-        // every further run of applyLabels adds another full copy of both lists. After
-        // applyStartLang and then applyGameLang, each key appears twice.
+        // The Translate pairs are English key first, then Italian text.
+        labels._trailers.Clear();
+        labels._cargos.Clear();
         labels._trailers.Add(new Translate("Frigo", "Frigorifero"));
         labels._trailers.Add(new Translate("Isothermal", "Isotermica"));
         labels._trailers.Add(new Translate("Tarpaulin", "Telone"));

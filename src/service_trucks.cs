@@ -245,9 +245,9 @@ public class service_trucks:MonoBehaviour {
 				// before new ones are instantiated; otherwise they would pile up in mechanics_go.
 				this.closeDetails();
 				this.printTruckDetails(this.truck_selected);
-				// other_mechanics is a '|' separated list of ids. Each id must exist in
-				// User.mechanics, or Find returns null and the next assignment throws.
-				string[] data_mechanics = json.get("data.other_mechanics", response, string.Empty, false).Split('|');
+				// other_mechanics is a '|' separated list of ids, empty when no mechanic waits. Each
+				// id must exist in User.mechanics, or Find returns null and the next assignment throws.
+				string[] data_mechanics = json.get("data.other_mechanics", response, string.Empty, false).Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
 				foreach (string idMechanic in data_mechanics) {
 					Mechanics mechanics = User.mechanics.Find(delegate(Mechanics Mechanics) {
 						return Mechanics.id == int.Parse(idMechanic);

@@ -222,6 +222,7 @@ public class AccountSetupTests
         Host.Frame();
         Assert.Equal("SETTINGS", caption.title.text);
 
+        s.apply("es");
         s.apply("it");
         Assert.Equal("Impostazioni", labels.settings);
         Assert.Equal("Frigorifero", labels._trailers.Find(t => t.text == "Frigo").trans);

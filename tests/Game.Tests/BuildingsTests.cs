@@ -144,6 +144,12 @@ public class BuildingsTests
         Assert.True(s.warningLevelUpgradeButton.gameObject.activeSelf);
         Assert.Equal(labels.upgrade_building_mandatory.Replace("%building%", "Headquarter").Replace("%level%", "2"), s.warningLevelUpgradeButton.text);
         Assert.Equal(Color.gray, s.upgradeButtonImg.color);
+
+        User.building.Find(b => b.building_type == 9).level = 2;
+        var a = GameScene.Screen<accountancy_first>();
+        Host.Frame();
+        Assert.Equal(s.warningLevelUpgradeButton.text, a.warningLevelUpgradeButton.text);
+        Assert.Equal(Color.gray, a.upgradeButtonImg.color);
     }
 
     [Fact]

@@ -62,6 +62,7 @@ public class ServiceGasWarehouseTests
     public void SkipServiceBlock()
     {
         var s = Service("B-NW 140");
+        var header = GameScene.Header();
         Assert.Equal("Repair", s.details_block_reason.text);
         Assert.False(s.details_button_revision.activeSelf);
         s.skipTimeAsk();
@@ -73,6 +74,15 @@ public class ServiceGasWarehouseTests
         Assert.Equal(new[] { 0, 0 }, new[] { ida.blocked_finish, ida.truck });
         Assert.Equal(0, (int)Of("trucks_list", 40)["blocked_finish"]);
         Assert.Equal(0, (int)Of("mechanics_list", 40)["truck"]);
+
+        // a wait with no mechanic on it, as registerTruck leaves
+        GameObject.Find("GeneralDialogPopup(Clone)").GetComponent<Ricimi.Popup>().Close();
+        Host.Run(1);
+        Of("trucks_list", 2)["blocked_finish"] = User.trucks.Find(t => t.id == 2).blocked_finish = Server.Now() + 3000;
+        All<eachOwnServiceTruck>().First(r => r.registerPlate.text == "B-NW 102").clickDetails();
+        s.skipTimeAsk();
+        GameScene.Press("OKGeneralDialogPopup");
+        Assert.True(Host.RunUntil(() => header.diamonds.text == "295"));
     }
 
     [Fact]

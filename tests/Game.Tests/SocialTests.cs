@@ -118,9 +118,16 @@ public class SocialTests
         var again = PopupOf<Chat>();
         Bubbles(again);
         GameScene.Opener(again.gameObject).name = "ChatLastMessage";
+        var mute = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);   // takes the old window's getChat and never answers
+        mute.Start();
+        var url = _ENV.URL_LOGISTICS;
+        _ENV.URL_LOGISTICS = "http://" + mute.LocalEndpoint + "/";
+        c.getChat();
+        _ENV.URL_LOGISTICS = url;
         c.dropdown.value = 1;
         Assert.Equal(1, PlayerPrefs.GetInt("chatChannel"));
         Host.Frame();
+        mute.Stop();
         Assert.Null(GameObject.Find("Chat"));
         var other = GameObject.Find("Chat(Clone)").GetComponent<Chat>();
         Assert.True(Host.RunUntil(() => !other.spinner.activeSelf));

@@ -156,8 +156,11 @@ public class TrucksTests
         garage.prev();
         User.trucks.RemoveRange(n, 35 - n);
 
+        GameObject.Find("EachTruck-4").GetComponent<eachOwnTruck>().clickDetails();
+        Assert.False(garage.trailer.gameObject.activeSelf);
+        garage.closeDetails();
         GameObject.Find("EachTruck-3").GetComponent<eachOwnTruck>().clickDetails();
-        Assert.True(garage.details_subtab.activeSelf && !garage.list_subtab.activeSelf);
+        Assert.True(garage.details_subtab.activeSelf && !garage.list_subtab.activeSelf && garage.trailer.gameObject.activeSelf);
         Assert.Equal("Roadmaster 500", garage.details_name.text);
         Assert.Equal("B-NW 103", garage.register_plate.text);
         Assert.Equal("Berlin (Germany) -> Paris (France)", garage.details_info_city.text);
