@@ -81,6 +81,7 @@ namespace UnityEngine
                 pendingDestroy.Clear();
                 foreach (var o in batch) DestroyNow(o);
             }
+            Input.Clear();   // a key or button is "down" for one frame only
         }
 
         public static void Run(float gameSeconds)

@@ -86,7 +86,8 @@ namespace UnityEngine.UI
 
     public class Text : MaskableGraphic
     {
-        public string text = "";
+        string _text = "";
+        public string text { get { return _text; } set { _text = value ?? ""; } }
     }
 
     public class Image : MaskableGraphic

@@ -111,6 +111,9 @@ public class LoginTests
         Harness.Login.username.text = Harness.User;
         Harness.Login.password.text = Harness.Pass;
         Input.keysDown.Add(KeyCode.Return);
+        Host.Frame();
+        Host.Frame();
+        Assert.Single(Object.FindObjectsOfType<Popup>(), p => p.name == "GeneralWaitingPopup(Clone)");
         Assert.True(Harness.LoggedIn());
         Assert.Equal("trucker1", User.me.username);
     }

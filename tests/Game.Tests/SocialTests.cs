@@ -307,6 +307,14 @@ public class SocialTests
         Assert.True(Host.RunUntil(() => shows("trucker1")));
         Assert.Equal("250.0 K", Row<eachLeaderboard>(l.parent, 0).moneyText.text);
         Assert.True(l.tab2_active.activeSelf && !l.tab1_active.activeSelf);
+
+        var profile = PopupOf<partnership_profile>();
+        profile.memberPrefab = GameScene.Prefab<eachProfileMember>();
+        GameScene.Opener(profile.gameObject).name = "OpenPartnershipProfile";
+        l.askLeaderboard("part-current");
+        Assert.True(Host.RunUntil(() => shows("")));
+        Row<eachLeaderboard>(l.parent, 0).OpenProfile();
+        Assert.NotNull(GameObject.Find("partnership_profile(Clone)"));
     }
 
     [Fact]
