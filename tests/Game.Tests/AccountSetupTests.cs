@@ -2,6 +2,7 @@ using System.Linq;
 using GameServer;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class AccountSetupTests
@@ -87,11 +88,20 @@ public class AccountSetupTests
     [Fact]
     public void FirstCompanySetup()
     {
-        Enter();
-        Me["company"] = Server.World["new_user"]["company"].DeepClone();   // an account with no company yet
+        Harness.StartLogin();
+        Me["company"] = Server.World["new_user"]["company"].DeepClone();   // a new account: no company yet, tutorial at its start
+        Me["tutorial"] = 0;
+        Assert.True(Harness.LogIn());
+        Harness.Servers.enterWorld();
+        Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "Game"));
+        GameScene.Canvas.AddComponent<enLang>().applyGameLang();
         var vtp = User.me.diamonds;
         var map = GameScene.Screen<langCompanyMap>();
         var tutorial = GameScene.Screen<Tutorial>();
+        GameScene.Screen<smallChat>();
+        GameScene.Header();
+        Host.Run(1);
+        Assert.Equal(0, tutorial.parent.childCount);
         var s = Picker();
         selectCompanyName.companyName = "Blue Lines";
         s.GetComponent<SelectCityPanel>().printCities("France");
@@ -156,19 +166,20 @@ public class AccountSetupTests
         s.reset_account_password.text = Harness.Pass;
         s.resetAccount();
         Assert.True(Host.RunUntil(() => s.resetedPanel.activeSelf));
-        Assert.Equal("", (string)Me["company"]["company_name"]);
+        Assert.Null((string)Me["company"]["company_name"]);
     }
 
     [Fact]
     public void SaveEmail()
     {
         Enter();
+        Me["email"] = User.me.email = "";   // no e-mail yet
         var s = GameScene.Screen<saveEmail>();
         var vtp = User.me.diamonds + 10;
         s.email.text = "mine@mail.test";
         s.sendEmail();
         Assert.True(Host.RunUntil(() => s == null));
-        Assert.Equal(new[] { "mine@mail.test", vtp + "", "mine@mail.test" }, new[] { User.me.email, User.me.diamonds + "", (string)Me["email"] });
+        Assert.Equal(new[] { "mine@mail.test", vtp + "", "mine@mail.test", vtp + "" }, new[] { User.me.email, User.me.diamonds + "", (string)Me["email"], (string)Me["diamonds"] });
     }
 
     [Fact]

@@ -137,13 +137,16 @@ public class BuildingsTests
     public void UpgradeMandatoryWarning()
     {
         var s = Enter<garage_first>();
-        User.building.Find(b => b.building_type == 1).level = 1;
+        Built(1)["level"] = User.building.Find(b => b.building_type == 1).level = 1;
         Full(2);
         s.Start();
         Assert.True(s.upgradeButton.activeSelf);
         Assert.True(s.warningLevelUpgradeButton.gameObject.activeSelf);
         Assert.Equal(labels.upgrade_building_mandatory.Replace("%building%", "Headquarter").Replace("%level%", "2"), s.warningLevelUpgradeButton.text);
         Assert.Equal(Color.gray, s.upgradeButtonImg.color);
+        s.upgradeBuilding();
+        Assert.True(GameScene.Shown("WarningPopup", "Building type 1 must reach level 2 first"));
+        Assert.Equal(250000, (int)Me["company"]["money"]);
 
         User.building.Find(b => b.building_type == 9).level = 2;
         var a = GameScene.Screen<accountancy_first>();

@@ -45,7 +45,7 @@ namespace GameServer
             return Ok(new JObject { ["vtp"] = vtp, ["company_name"] = co["company_name"], ["city_id"] = co["city_id"], ["user"] = WorldUser(u) });
         }
 
-        /// <summary>email[, current_pass, new_pass, new_pass2] → e-mail (and password) changed.</summary>
+        /// <summary>email[, current_pass, new_pass, new_pass2] → e-mail (and password) changed; a first e-mail gives 10 diamonds.</summary>
         public static object changeSettings(Request r)
         {
             if (r["email"] == "")
@@ -58,6 +58,8 @@ namespace GameServer
                     return Err("Passwords do not match", "400");
                 r.User["password"] = r["new_pass"];
             }
+            if (!((string)r.User["email"]).Contains("@"))
+                r.User["diamonds"] = (int)r.User["diamonds"] + 10;   // a first e-mail, as saveEmail counts it
             r.User["email"] = r["email"];
             return Ok(null);
         }

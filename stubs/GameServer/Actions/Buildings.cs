@@ -44,7 +44,8 @@ namespace GameServer
             return Ok(new JObject { ["user_clocks"] = r.User["clock"], ["building_clocks"] = b["current_points"] });
         }
 
-        /// <summary>building_type, location_id → data.old_money, data.cost, data.building (working_level, next_level_points, working_finish).</summary>
+        /// <summary>building_type, location_id → data.old_money, data.cost, data.building (working_level, next_level_points, working_finish);
+        /// refused while the next level's mandatoryLevel ("type=>level") is not reached.</summary>
         public static object upgradeBuilding(Request r)
         {
             var b = FindBuilding(r);
@@ -53,6 +54,9 @@ namespace GameServer
             var next = Upgrade(r, type, level + 1);
             if (next == null) return Err("Building is at its last level", "400");
             if ((int)b["current_points"] < (int)b["next_level_points"]) return Err("Not enough clock points", "400");
+            var need = ((string)next["mandatoryLevel"]).Split(new[] { "=>" }, StringSplitOptions.None);   // "type=>level"
+            if (need.Length == 2 && (int?)b.Parent.FirstOrDefault(x => (string)x["building_type"] == need[0])?["level"] < int.Parse(need[1]))
+                return Err("Building type " + need[0] + " must reach level " + need[1] + " first", "400");
             int money = (int)r.User["company"]["money"], cost = (int)next["money"];
             if (money < cost) return Err("Not enough money", "400");
             Book(r, -cost, "Building upgrade");
