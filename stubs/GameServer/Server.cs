@@ -133,6 +133,10 @@ namespace GameServer
                 if (r.User == null)
                     return Actions.Err("Invalid session, please log in again", "401");
                 r.User["last_online"] = Now();
+                // one clock on each full hour while below 10, as the client's header counts it
+                int hour = Now() / 3600, last = (int?)r.User["clock_hour"] ?? hour;
+                if ((int)r.User["clock"] < 10) r.User["clock"] = Math.Min(10, (int)r.User["clock"] + hour - last);
+                r.User["clock_hour"] = hour;
             }
             try { return method.Invoke(null, new object[] { r }); }
             catch (TargetInvocationException e) { throw e.InnerException; }

@@ -92,6 +92,13 @@ public class HeaderTests
         Assert.InRange(HeaderUI.nextClockPoint, left - 1, left + 1);
         for (int i = 0; i <= left + 1 && User.me.clock == 6; i++) Host.Frame(1f);
         Assert.Equal(7, User.me.clock);
+        Server.World["time"] = (int)Server.World["time"] + left + 2;   // the server passes the same hour
+        updateDispatcher.lastUpdate = 0;
+        var d = GameScene.Screen<updateDispatcher>();
+        d.startUpdate();
+        Assert.True(Refreshed(() => updateDispatcher.lastUpdate > 0));
+        Assert.Equal(7, User.me.clock);
+        UnityEngine.Object.Destroy(d.gameObject);
         Assert.InRange(HeaderUI.nextClockPoint, 3595, 3600);
         Host.Frame(1f);
         Assert.Equal(0.693f, h.clockSlide.fillAmount, 2);
