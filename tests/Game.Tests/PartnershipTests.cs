@@ -299,6 +299,14 @@ public class PartnershipTests
         Assert.True(Host.RunUntil(() => w.wld2.waitTime.activeSelf));
         Assert.False(w.wld2.activeButton.activeSelf);
         Assert.Equal(_GLOBAL.getTimeFormat(_GLOBAL.intToTime((int)Part(1)["wld2"])), w.wld2.timeWaitingText.text);
+
+        Part(1)["wld3"] = Server.Now() - 60;   // ended: fillable again
+        Part(1)["members"][0]["cards"] = 5;
+        p.openTab4();
+        Assert.True(Host.RunUntil(() => w.cards.activeSelf && w.wld3.addButton.activeSelf));
+        Assert.Equal("0 / 40", w.wld3.cardsText.text);
+        w.wld3.addCards();
+        Assert.True(Host.RunUntil(() => w.wld3.cardsText.text == "5 / 40"));
     }
 
     [Fact]

@@ -309,6 +309,14 @@ namespace GameServer
 
         static JToken Wildcard(Request r) { return r.World["partnership_wildcards"][r["wildcard"]]; }
 
+        /// <summary>The partnership's field of the posted wildcard: its cards, or its finish time (1000 and above) while it runs; an ended one counts as empty.</summary>
+        static string WildcardKey(Request r, JToken p)
+        {
+            var key = "wld" + r["wildcard"];
+            if ((int)p[key] >= 1000 && (int)p[key] < Server.Now()) p[key] = 0;
+            return key;
+        }
+
         /// <summary>wildcard → the caller's cards go into it, up to its price: data.owncards, data.cards.</summary>
         public static object addCards(Request r)
         {
@@ -318,7 +326,7 @@ namespace GameServer
             if (w == null)
                 return Err("Unknown wildcard: " + r["wildcard"], "404");
             var member = PartEntry(p, "members", PartMe(r));
-            var key = "wld" + r["wildcard"];
+            var key = WildcardKey(r, p);
             int put = Math.Min((int)w["cards"] - (int)p[key], (int)member["cards"]);
             if ((int)p[key] >= 1000 || put <= 0)
                 return Err("No cards to add", "409");
@@ -335,7 +343,7 @@ namespace GameServer
             var w = Wildcard(r);
             if (w == null)
                 return Err("Unknown wildcard: " + r["wildcard"], "404");
-            var key = "wld" + r["wildcard"];
+            var key = WildcardKey(r, p);
             if ((int)p[key] >= 1000 || (int)p[key] < (int)w["cards"])
                 return Err("The wildcard needs " + w["cards"] + " cards", "409");
             p[key] = Server.Now() + (int)w["time"];
