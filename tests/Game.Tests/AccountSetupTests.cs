@@ -2,7 +2,6 @@ using System.Linq;
 using GameServer;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class AccountSetupTests
@@ -88,12 +87,11 @@ public class AccountSetupTests
     [Fact]
     public void FirstCompanySetup()
     {
-        Harness.StartLogin();
-        Me["company"] = Server.World["new_user"]["company"].DeepClone();   // a new account: no company yet, tutorial at its start
-        Me["tutorial"] = 0;
-        Assert.True(Harness.LogIn());
-        Harness.Servers.enterWorld();
-        Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "Game"));
+        Harness.StartLoggedIn(() =>
+        {
+            Me["company"] = Server.World["new_user"]["company"].DeepClone();   // a new account: no company yet, tutorial at its start
+            Me["tutorial"] = 0;
+        });
         GameScene.Canvas.AddComponent<enLang>().applyGameLang();
         var vtp = User.me.diamonds;
         var map = GameScene.Screen<langCompanyMap>();

@@ -41,10 +41,11 @@ public static class Harness
         return Host.RunUntil(() => Servers.serversPanel.activeSelf);
     }
 
-    /// <summary>Logs in and enters the first world; returns once the Game scene is built, with User.me set.</summary>
-    public static void StartLoggedIn()
+    /// <summary>Logs in (after a change to the fresh world, if any) and enters the first world; returns once the Game scene is built, with User.me set.</summary>
+    public static void StartLoggedIn(System.Action tweak = null)
     {
         StartLogin();
+        tweak?.Invoke();
         if (!LogIn()) throw new System.Exception("login failed");
         Servers.enterWorld();
         if (!Host.RunUntil(() => SceneManager.GetActiveScene().name == "Game")) throw new System.Exception("world not entered");

@@ -3,7 +3,6 @@ using System.Linq;
 using GameServer;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -17,11 +16,7 @@ public class ServiceGasWarehouseTests
     /// <summary>Logs in (after a change to the fresh world, if any) and enters world 1 in English.</summary>
     static void Enter(Action tweak = null)
     {
-        Harness.StartLogin();
-        tweak?.Invoke();
-        Assert.True(Harness.LogIn());
-        Harness.Servers.enterWorld();
-        Assert.True(Host.RunUntil(() => SceneManager.GetActiveScene().name == "Game"));
+        Harness.StartLoggedIn(tweak);
         GameScene.Canvas.AddComponent<enLang>().applyGameLang();
         GameScene.Wire(GameScene.Canvas.AddComponent<companiesSprites>());
         Host.Frame();
