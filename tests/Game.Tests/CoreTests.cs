@@ -34,12 +34,16 @@ public class CoreTests : IDisposable
 
     void Answer(HttpListenerContext c)
     {
-        int n;
-        lock (bodies) { bodies.Add(new StreamReader(c.Request.InputStream).ReadToEnd()); n = bodies.Count; }
-        if (n == 1) gate.Wait();
-        if (n <= timeouts) c.Response.StatusCode = 408;
-        else using (var w = new StreamWriter(c.Response.OutputStream)) w.Write(reply);
-        c.Response.Close();
+        try
+        {
+            int n;
+            lock (bodies) { bodies.Add(new StreamReader(c.Request.InputStream).ReadToEnd()); n = bodies.Count; }
+            if (n == 1) gate.Wait();
+            if (n <= timeouts) c.Response.StatusCode = 408;
+            else using (var w = new StreamWriter(c.Response.OutputStream)) w.Write(reply);
+            c.Response.Close();
+        }
+        catch { }   // the client went away or the listener was closed (test over)
     }
 
     public void Dispose() { gate.Set(); http.Close(); User.me = null; }

@@ -20,7 +20,7 @@ public class HeaderTests
         HeaderUI.nextClockPoint = Tutorial.lastIndex = 0;   // statics a new game starts with
         new GameObject("Lang").AddComponent<enLang>().applyGameLang();
         GameScene.Screen<smallChat>();
-        var h = GameScene.Screen<HeaderUI>();
+        var h = GameScene.Header();
         Host.Frame();
         return h;
     }
