@@ -182,6 +182,12 @@ public class Chat : MonoBehaviour {
             channel = PlayerPrefs.GetInt("chatChannel", 0);
         }
 
+        //another request is still using the shared response, try on the next check
+        if (IsInvoking("sendReplayWait") || IsInvoking("getChatWait"))
+        {
+            return;
+        }
+
         postData = new WWWForm ();
         postData.AddField ("from_id", Chat.lastChatID);
 		postData.AddField ("channel", channel);
