@@ -368,6 +368,7 @@ public class HeaderUI : MonoBehaviour {
 		// cancel invoke
 		if (response.url == string.Empty) {
 			CancelInvoke(nameof (buyClockPointsWait));
+			_GLOBAL.message.stopWaiting();
 			return;
 		}
 
