@@ -64,6 +64,7 @@ public class HireDrivers : MonoBehaviour {
             }
             else
             {
+                hideSpiner();
                 _GLOBAL.message.printError(response.error, 3f);
             }
         }
@@ -71,12 +72,12 @@ public class HireDrivers : MonoBehaviour {
         {
             if (json.get("status", response, string.Empty) == "error")
             {
+                hideSpiner();
                 _GLOBAL.message.printError(json.get("message", response, string.Empty), 3f);
 
             }
             else if (json.get("status", response, string.Empty) == "success")
             {
-                // On a server error the spinner stays and the list stays hidden.
                 hideSpiner();
                 printList(response);
             }
