@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -82,13 +83,13 @@ public class InitMap : MonoBehaviour
 
         // Coordinates arrive as strings. Vector2 takes longitude first, then latitude, matching
         // the map position set on the next line.
-        var marker = OnlineMapsMarkerManager.CreateItem(new Vector2(float.Parse(city.long_geo), float.Parse(city.lat_geo)), city.name);
-        worldMap.GetComponent<OnlineMaps>().position = new Vector2(float.Parse(city.long_geo), float.Parse(city.lat_geo));
+        var marker = OnlineMapsMarkerManager.CreateItem(new Vector2(float.Parse(city.long_geo, CultureInfo.InvariantCulture), float.Parse(city.lat_geo, CultureInfo.InvariantCulture)), city.name);
+        worldMap.GetComponent<OnlineMaps>().position = new Vector2(float.Parse(city.long_geo, CultureInfo.InvariantCulture), float.Parse(city.lat_geo, CultureInfo.InvariantCulture));
         marker.scale = 0.6f;
 
         // Kept as the start point of the route line drawn in OnMarkerClick.
-        lat_geo = float.Parse(city.lat_geo);
-        long_geo = float.Parse(city.long_geo);
+        lat_geo = float.Parse(city.lat_geo, CultureInfo.InvariantCulture);
+        long_geo = float.Parse(city.long_geo, CultureInfo.InvariantCulture);
     }
 
     private void printOtherCities(List<Store.Distance> distances)
@@ -97,7 +98,7 @@ public class InitMap : MonoBehaviour
         {
             var city = _ENV.cities.cities.Find(delegate (Store.City City) { return City.id == distance.to; });
 
-            var marker = OnlineMapsMarkerManager.CreateItem(new Vector2(float.Parse(city.long_geo), float.Parse(city.lat_geo)), city.name);
+            var marker = OnlineMapsMarkerManager.CreateItem(new Vector2(float.Parse(city.long_geo, CultureInfo.InvariantCulture), float.Parse(city.lat_geo, CultureInfo.InvariantCulture)), city.name);
 
             // Only destination markers get a click handler and id/lat/long data. The current-city
             // marker has neither, which is why OnMarkerClick checks for "id".
@@ -147,7 +148,7 @@ public class InitMap : MonoBehaviour
 
         var points = new List<Vector2>();
         points.Add(new Vector2(this.long_geo, this.lat_geo));
-        points.Add(new Vector2(float.Parse(marker["long"].ToString()), float.Parse(marker["lat"].ToString())));
+        points.Add(new Vector2(float.Parse(marker["long"].ToString(), CultureInfo.InvariantCulture), float.Parse(marker["lat"].ToString(), CultureInfo.InvariantCulture)));
 
         WorldMap.selectedCity = int.Parse(marker["id"].ToString());
 
