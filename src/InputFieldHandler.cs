@@ -15,9 +15,10 @@ public class InputFieldHandler : MonoBehaviour {
 	}
 
 	private void Update () {
-		if (Input.GetKeyDown(KeyCode.Tab)) {
-			// Needs something selected; with no current selection this line throws.
-			Selectable next = system.currentSelectedGameObject.GetComponent<Selectable>().FindSelectableOnDown();
+		if (Input.GetKeyDown(KeyCode.Tab) && system.currentSelectedGameObject != null) {
+			// Needs something selected; with no current selection Tab does nothing.
+			Selectable current = system.currentSelectedGameObject.GetComponent<Selectable>();
+			Selectable next = current != null ? current.FindSelectableOnDown() : null;
 			
 			if (next != null) {
 				InputField inputfield = next.GetComponent<InputField>();
