@@ -262,7 +262,7 @@ public class Profile : MonoBehaviour
         postData.AddField("time", banHours.text);
         responseFailed = 0;
         _GLOBAL.message.startWaiting();
-        response = _GLOBAL.online("banUser", _ENV.URL_LOGISTICS, postData, MethodBase.GetCurrentMethod().Name + "Wait");
+        response = _GLOBAL.online("banUser", _ENV.URL_LOGISTICS, postData, "checkBanWait");
         // Ban and unban both poll through checkBanWait, not through a method named after the
         // caller.
         this.InvokeRepeating("checkBanWait", 0.01f, 0.01f);
@@ -275,7 +275,7 @@ public class Profile : MonoBehaviour
         postData.AddField("ban_type", _ban_type);
         responseFailed = 0;
         _GLOBAL.message.startWaiting();
-        response = _GLOBAL.online("unbanUser", _ENV.URL_LOGISTICS, postData, MethodBase.GetCurrentMethod().Name + "Wait");
+        response = _GLOBAL.online("unbanUser", _ENV.URL_LOGISTICS, postData, "checkBanWait");
         this.InvokeRepeating("checkBanWait", 0.01f, 0.01f);
     }
 
