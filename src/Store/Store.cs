@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Xml;
 using System;
+using System.Globalization;
 
 namespace Store
 {
@@ -357,9 +358,9 @@ namespace Store
                     driver.name = node.SelectSingleNode("name").InnerText;
                     driver.gender = node.SelectSingleNode("gen").InnerText;
                     driver.rating = int.Parse(node.SelectSingleNode("rtg").InnerText);
-                    // float.Parse follows the current culture, so a decimal point may fail or
-                    // misread under cultures that use a comma.
-                    driver.km = float.Parse(node.SelectSingleNode("km").InnerText);
+                    // The km value is parsed with the invariant culture, so a decimal point reads
+                    // the same under every device locale.
+                    driver.km = float.Parse(node.SelectSingleNode("km").InnerText, CultureInfo.InvariantCulture);
                     driver.wage = int.Parse(node.SelectSingleNode("wage").InnerText);
                     driver.energy_left = float.Parse(node.SelectSingleNode("energy").InnerText);
                     driver.fragile_license = int.Parse(node.SelectSingleNode("fragile").InnerText);
