@@ -27,14 +27,14 @@ public class WorldMap : MonoBehaviour
 
 
     /// <summary>
-    /// The distance request is sent only when the city changes. Reopening for the same city reuses
-    /// the markers and distances already loaded.
+    /// The distance request is sent when the city changes or no distances are loaded. Reopening for
+    /// the same city reuses the markers and distances already loaded.
     /// </summary>
     public void openMap(int currentCity, string selectedTruck)
     {
         dispatcher_active_trucks.selectedTruckID = selectedTruck;
 
-        if (this.currentCity != currentCity)
+        if (this.currentCity != currentCity || distances == null)
         {
             distances = null;
             selectInfo.SetActive(false);
@@ -235,7 +235,7 @@ public class WorldMap : MonoBehaviour
 
         if (selectedCity == currentCity || selectedCity == 0)
         {
-            if (!selectInfo.activeSelf)
+            if (selectInfo.activeSelf)
             {
                 selectInfo.SetActive(false);
             }
