@@ -166,6 +166,7 @@ public class accountancy_first : MonoBehaviour
         // points were reset by the upgrade.
         if (workingFinish <= _GLOBAL.getTime())
         {
+            CancelInvoke("cowntdownTime");
             Start();
             resetAll();
             configureLevels();
