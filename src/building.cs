@@ -11,8 +11,7 @@ public class building : MonoBehaviour {
 	private WWW response;
 	private int building_id;
 	/// <summary>
-	/// Clock and upgrade requests share this flag, so only one of them runs at a time. Skip does
-	/// not check it.
+	/// Clock, upgrade and skip requests share this flag, so only one of them runs at a time.
 	/// </summary>
 	private bool block = false;
 	private WWWForm postData;
@@ -170,9 +169,13 @@ public class building : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Skip is not guarded by block, so repeated taps each send a request.
+	/// Skip is guarded by block, so repeated taps send only one request.
 	/// </summary>
 	public void skipBuildingTime(int building_type, int location_id) {
+		if (block) {
+			return;
+		}
+		block = true;
 		postData = new WWWForm();
 		postData.AddField("building_type", building_type);
 		postData.AddField("location_id", location_id);
@@ -184,6 +187,7 @@ public class building : MonoBehaviour {
 
 	private void skipBuildingTimeWait() {
 		if (response.isDone) {
+			block = false;
 			_GLOBAL.removeOnlineBlock(MethodBase.GetCurrentMethod().Name);
 			CancelInvoke(MethodBase.GetCurrentMethod().Name);
 		}
