@@ -52,7 +52,7 @@ public class coffee_shop : MonoBehaviour {
 
         tab1_inactive.SetActive(false);
         tab2_inactive.SetActive(true);
-        tab3_inactive.SetActive(false);
+        tab3_inactive.SetActive(true);
 
         TAB1.SetActive(true);
         TAB2.SetActive(false);
@@ -71,7 +71,7 @@ public class coffee_shop : MonoBehaviour {
 
         tab1_inactive.SetActive(true);
         tab2_inactive.SetActive(false);
-        tab3_inactive.SetActive(false);
+        tab3_inactive.SetActive(true);
 
         TAB1.SetActive(false);
         TAB2.SetActive(true);
