@@ -22,8 +22,8 @@ public class deLangCargos : MonoBehaviour
         // The lists are filled before the captions, so if lb is unassigned the lists are already
         // populated when the caption write fails.
         applyLabels();
-        lb.LOGIN_BUTTON.text = "ENTRA";
-        lb.JOIN_BUTTON.text = "REGISTRAZIONE";
+        lb.LOGIN_BUTTON.text = "ANMELDEN";
+        lb.JOIN_BUTTON.text = "REGISTRIEREN";
         lb.ABOUT_BUTTON.text = "INFO";
     }
 
