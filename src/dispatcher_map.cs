@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine.UI;
 
 public class dispatcher_map : MonoBehaviour {
@@ -70,9 +71,9 @@ public class dispatcher_map : MonoBehaviour {
     }
 
     Store.City city = _ENV.cities.cities.Find (City => City.id == User.company.city_id);
-    // OnlineMaps takes longitude first, then latitude. float.Parse uses the current culture, so a
-    // comma-decimal locale can misread these strings.
-    worldMap.GetComponent<OnlineMaps> ().position = new Vector2 (float.Parse (city.long_geo), float.Parse (city.lat_geo));
+    // OnlineMaps takes longitude first, then latitude. float.Parse uses the invariant culture, so
+    // the device locale does not change how these strings are read.
+    worldMap.GetComponent<OnlineMaps> ().position = new Vector2 (float.Parse (city.long_geo, CultureInfo.InvariantCulture), float.Parse (city.lat_geo, CultureInfo.InvariantCulture));
   }
 
   /// <summary>
