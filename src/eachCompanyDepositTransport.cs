@@ -105,7 +105,7 @@ public class eachCompanyDepositTransport : MonoBehaviour {
 		postData.AddField ("cargo_id", this.demand.cargo_id);
 
 		responseFailed = 0;
-		response = _GLOBAL.online ("getCloseSupplier", _ENV.URL_LOGISTICS, postData, MethodBase.GetCurrentMethod ().Name);
+		response = _GLOBAL.online ("getCloseSupplier", _ENV.URL_LOGISTICS, postData, MethodBase.GetCurrentMethod ().Name + "Wait");
 		// Polls getDemandsWait every 0.1 s; the name is built from this method's name, so renaming
 		// either breaks the link.
 		InvokeRepeating (MethodBase.GetCurrentMethod ().Name + "Wait", 0.1f, 0.1f);
