@@ -188,6 +188,7 @@ public class eachFriend : MonoBehaviour
         if (response.url == string.Empty)
         {
             CancelInvoke(MethodBase.GetCurrentMethod().Name);
+            block = false;
             return;
         }
 
