@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -68,17 +69,17 @@ public class eachOwnGasStationTruck : MonoBehaviour {
 
 		if (_ENV.metric) {
 			// Option order maps to tanks t1 to t5; clickRefill sends "t" + (index + 1).
-			tanks.options[0].text = labels.tank + " 1 (" + Mathf.FloorToInt(float.Parse(json.get("t1.left", User.company.gas_tanks, string.Empty, false))) + " " + labels.lUnit + ")";
-			tanks.options[1].text = labels.tank + " 2 (" + Mathf.FloorToInt(float.Parse(json.get("t2.left", User.company.gas_tanks, string.Empty, false))) + " " + labels.lUnit + ")";
-			tanks.options[2].text = labels.tank + " 3 (" + Mathf.FloorToInt(float.Parse(json.get("t3.left", User.company.gas_tanks, string.Empty, false))) + " " + labels.lUnit + ")";
-			tanks.options[3].text = labels.tank + " 4 (" + Mathf.FloorToInt(float.Parse(json.get("t4.left", User.company.gas_tanks, string.Empty, false))) + " " + labels.lUnit + ")";
-			tanks.options[4].text = labels.tank + " 5 (" + Mathf.FloorToInt(float.Parse(json.get("t5.left", User.company.gas_tanks, string.Empty, false))) + " " + labels.lUnit + ")";
+			tanks.options[0].text = labels.tank + " 1 (" + Mathf.FloorToInt(float.Parse(json.get("t1.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) + " " + labels.lUnit + ")";
+			tanks.options[1].text = labels.tank + " 2 (" + Mathf.FloorToInt(float.Parse(json.get("t2.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) + " " + labels.lUnit + ")";
+			tanks.options[2].text = labels.tank + " 3 (" + Mathf.FloorToInt(float.Parse(json.get("t3.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) + " " + labels.lUnit + ")";
+			tanks.options[3].text = labels.tank + " 4 (" + Mathf.FloorToInt(float.Parse(json.get("t4.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) + " " + labels.lUnit + ")";
+			tanks.options[4].text = labels.tank + " 5 (" + Mathf.FloorToInt(float.Parse(json.get("t5.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) + " " + labels.lUnit + ")";
 		} else {
-			tanks.options[0].text = labels.tank + " 1 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t1.left", User.company.gas_tanks, string.Empty, false))) * 0.264f) + " " + labels.lUnit + ")";
-			tanks.options[1].text = labels.tank + " 2 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t2.left", User.company.gas_tanks, string.Empty, false))) * 0.264f) + " " + labels.lUnit + ")";
-			tanks.options[2].text = labels.tank + " 3 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t3.left", User.company.gas_tanks, string.Empty, false))) * 0.264f) + " " + labels.lUnit + ")";
-			tanks.options[3].text = labels.tank + " 4 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t4.left", User.company.gas_tanks, string.Empty, false))) * 0.264f) + " " + labels.lUnit + ")";
-			tanks.options[4].text = labels.tank + " 5 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t5.left", User.company.gas_tanks, string.Empty, false))) * 0.264f) + " " + labels.lUnit + ")";
+			tanks.options[0].text = labels.tank + " 1 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t1.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) * 0.264f) + " " + labels.lUnit + ")";
+			tanks.options[1].text = labels.tank + " 2 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t2.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) * 0.264f) + " " + labels.lUnit + ")";
+			tanks.options[2].text = labels.tank + " 3 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t3.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) * 0.264f) + " " + labels.lUnit + ")";
+			tanks.options[3].text = labels.tank + " 4 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t4.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) * 0.264f) + " " + labels.lUnit + ")";
+			tanks.options[4].text = labels.tank + " 5 (" + Mathf.RoundToInt(Mathf.FloorToInt(float.Parse(json.get("t5.left", User.company.gas_tanks, string.Empty, false), CultureInfo.InvariantCulture)) * 0.264f) + " " + labels.lUnit + ")";
 		}
 	}
 
