@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -127,8 +128,8 @@ public class eachOwnMapDispatcher : MonoBehaviour {
 
             List<Vector2> markerPositions = new List<Vector2>();
             // Online Maps takes positions as (longitude, latitude), so x is longitude.
-            markerPositions.Add(new Vector2(float.Parse(cityfrom.long_geo), float.Parse(cityfrom.lat_geo)));
-            markerPositions.Add(new Vector2(float.Parse(cityto.long_geo), float.Parse(cityto.lat_geo)));
+            markerPositions.Add(new Vector2(float.Parse(cityfrom.long_geo, CultureInfo.InvariantCulture), float.Parse(cityfrom.lat_geo, CultureInfo.InvariantCulture)));
+            markerPositions.Add(new Vector2(float.Parse(cityto.long_geo, CultureInfo.InvariantCulture), float.Parse(cityto.lat_geo, CultureInfo.InvariantCulture)));
 
             // Clears any previous route line and truck marker so only the tapped truck's route is
             // shown.
@@ -136,10 +137,10 @@ public class eachOwnMapDispatcher : MonoBehaviour {
             OnlineMapsMarkerManager.RemoveAllItems();
             OnlineMapsDrawingElementManager.AddItem(new OnlineMapsDrawingLine(markerPositions, Color.green, 2));
 
-            float coor_long = float.Parse(cityfrom.long_geo);
-            float coor_lat = float.Parse(cityfrom.lat_geo);
-            float dest_long = float.Parse(cityto.long_geo);
-            float dest_lat = float.Parse(cityto.lat_geo);
+            float coor_long = float.Parse(cityfrom.long_geo, CultureInfo.InvariantCulture);
+            float coor_lat = float.Parse(cityfrom.lat_geo, CultureInfo.InvariantCulture);
+            float dest_long = float.Parse(cityto.long_geo, CultureInfo.InvariantCulture);
+            float dest_lat = float.Parse(cityto.lat_geo, CultureInfo.InvariantCulture);
 
             // Linear interpolation from destination back toward the origin by the remaining
             // fraction: with 300 of 600 left, the marker sits at the midpoint of the two cities.
