@@ -36,6 +36,15 @@ public class eachSeat : MonoBehaviour {
     public float coin_scale = 0.60f;
     public float coin_opacity = 1f;
 
+    private float start_coin_scale;
+    private float start_coin_opacity;
+
+    void Awake()
+    {
+        start_coin_scale = coin_scale;
+        start_coin_opacity = coin_opacity;
+    }
+
     /// <summary>
     /// Only marks the seat used and fills it; the slide starts on openSeat.
     /// </summary>
@@ -45,6 +54,8 @@ public class eachSeat : MonoBehaviour {
         avatar.gameObject.SetActive(true);
         avatarPhoto.sprite = Sprites.getAvatar(seat.visitor_avatar);
         coins_group.alpha = 1f;
+        coin_scale = start_coin_scale;
+        coin_opacity = start_coin_opacity;
     }
 
     public void emptySeat(){
