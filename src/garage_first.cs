@@ -93,11 +93,11 @@ public class garage_first : MonoBehaviour {
 	}
 	//response from server
 	public void skipTimeCallback () {
-		// Start reloads the building and rebuilds the stats text before the upgrade is marked
-		// finished locally.
-		Start ();
+		// The upgrade is marked finished locally before Start reloads the building and rebuilds
+		// the stats text.
    	 	building.working_finish = 0;
    	 	building.level = building.working_level;
+		Start ();
 
    	 	resetAll ();
    	 	// The countdown would otherwise keep firing and rebuild the panel every second.
@@ -129,9 +129,9 @@ public class garage_first : MonoBehaviour {
 		}
 	}
 	private void cowntdownTime () {
-		// When the timer runs out the whole panel is rebuilt; the countdown keeps running until
-		// canceled elsewhere.
+		// When the timer runs out the countdown stops and the whole panel is rebuilt.
 		if (workingFinish <= _GLOBAL.getTime () ) {
+			CancelInvoke ("cowntdownTime");
 			Start ();
    	 		resetAll ();
 			configureLevels ();
