@@ -75,6 +75,7 @@ public class garage_trailers : MonoBehaviour {
 	}
 
 	public void openBuyTrailerPanel() {
+		closeBuyTrailerPanel ();
 		buyTrailerPanel.SetActive (true);
 		int startY = 188;
 		int currentpos = 0;
