@@ -105,9 +105,9 @@ public class gas_station_first : MonoBehaviour {
     {
         // Start runs before working_finish is cleared, so resetAll inside it can still see the old
         // finish time. The countdown is cancelled after that.
+        building.level = building.working_level;
         Start();
         building.working_finish = 0;
-        building.level = building.working_level;
         resetAll();
         CancelInvoke("cowntdownTime");
         configureLevels();
@@ -150,6 +150,7 @@ public class gas_station_first : MonoBehaviour {
         // because the finish time is no longer in the future.
         if (workingFinish <= _GLOBAL.getTime())
         {
+            CancelInvoke("cowntdownTime");
             Start();
             resetAll();
             configureLevels();
