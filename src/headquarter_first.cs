@@ -142,6 +142,7 @@ public class headquarter_first : MonoBehaviour
         // to working_level.
         if (workingFinish < _GLOBAL.getTime())
         {
+            CancelInvoke("cowntdownTime");
             Start();
             resetAll();
             configureLevels();
@@ -171,8 +172,8 @@ public class headquarter_first : MonoBehaviour
         tab3.SetActive(false);
         tab4.SetActive(false);
 
-        // headquarter_levels is indexed by level minus one, so level 0 would read index -1.
-        stats_list.text = _ENV.headquarter_levels[building.level - 1] + " " + labels.drivers + "\n";
+        // headquarter_levels is indexed by level minus one, so level 0 shows a dashed placeholder.
+        stats_list.text = (building.level > 0 ? _ENV.headquarter_levels[building.level - 1] + " " + labels.drivers : " - - - ") + "\n";
         stats_list.text += User.drivers.FindAll(Drivers => Drivers.truck != 0).Count + "\n";
         stats_list.text += User.drivers.FindAll(Drivers => Drivers.truck == 0).Count + "\n";
         // Past the last level the index is out of range and a dashed placeholder is shown instead.
