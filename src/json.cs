@@ -38,7 +38,7 @@ public class json : MonoBehaviour {
 
 				//array that does not have [] wrapped around string
 				if (type == not_array) {
-					result = result.Substring (1, result.Length - 1);
+					result = result.Substring (1, result.Length - 2);
 				}
 			}
 		}catch(Exception) {
@@ -64,6 +64,11 @@ public class json : MonoBehaviour {
 
 		float output_float = 0;
 		if (float.TryParse (result, out output_float)) {
+			return result;
+		}
+
+		//boolean and null values are not quoted
+		if (result == "true" || result == "false" || result == "null") {
 			return result;
 		}
 
