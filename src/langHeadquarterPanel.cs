@@ -31,7 +31,8 @@ public class langHeadquarterPanel : MonoBehaviour {
 		// stop lining up.
 		stats_list.text = labels.level_limit + "\n" + labels.drivers_on_trucks + "\n" + labels.free_drivers + "\n" + labels.next_level + "\n\n" + labels.last_advenced_hired_driver;
         working_time.text = labels.working_time;
-		finish_now.text = labels.finished;
+		finish_now.text = labels.finish_now;
+		finish_text.text = labels.finished;
 		// Three lines that must match the order of the driver detail values: name, distance and
 		// wage.
 		drivers_details_list.text = labels.name + "\n" + labels.total_distance + "\n" + labels.wage;
