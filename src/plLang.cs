@@ -24,8 +24,8 @@ public class plLang : MonoBehaviour {
 		// The lists are filled before the captions are set. If lb is missing, the lists are
 		// already populated when the caption assignment fails.
 		applyLabels();
-		lb.LOGIN_BUTTON.text = "ENTRA";
-		lb.JOIN_BUTTON.text = "REGISTRAZIONE";
+		lb.LOGIN_BUTTON.text = "ZALOGUJ";
+		lb.JOIN_BUTTON.text = "REJESTRACJA";
 		lb.ABOUT_BUTTON.text = "INFO";
 	}
 
