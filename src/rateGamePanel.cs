@@ -45,6 +45,8 @@ public class rateGamePanel : MonoBehaviour {
 			print (response.text);
 			_GLOBAL.message.stopWaiting ();
 			_GLOBAL.removeOnlineBlock( nameof(ratingVTPWait) );
+			_GLOBAL.removeOnlineBlock( nameof(sentRatingVTP) + "Wait" );
+			_GLOBAL.removeOnlineBlock( nameof(cancelRatingVTP) + "Wait" );
 			CancelInvoke( nameof (ratingVTPWait));		
 		}
 
