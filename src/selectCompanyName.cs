@@ -42,6 +42,8 @@ public class selectCompanyName : MonoBehaviour {
         if (this.response.url == string.Empty) // no web call was made
         {
             CancelInvoke(MethodInfo.GetCurrentMethod().Name);
+            this.button.SetActive(true);
+            this.spinner.SetActive(false);
         }
         else
         {
