@@ -42,6 +42,8 @@ public class sendPM : MonoBehaviour {
         if (response.url == string.Empty)
         {
             this.CancelInvoke(MethodBase.GetCurrentMethod().Name);
+            spinner.SetActive(false);
+            sendButton.SetActive(true);
             return;
         }
 
