@@ -142,8 +142,9 @@ public class service_mechanics_upgrades : MonoBehaviour {
 
     private void addClocksWait () {
 
-		// An empty url ends polling without clearing block.
+		// An empty url ends polling and clears block.
 		if (response.url == string.Empty) {
+			block = false;
 			CancelInvoke(MethodInfo.GetCurrentMethod().Name);
 			return;
 		}
@@ -209,6 +210,7 @@ public class service_mechanics_upgrades : MonoBehaviour {
     private void upgradeMechanicWait () {
 
 		if (response.url == string.Empty) {
+			block = false;
 			CancelInvoke(MethodInfo.GetCurrentMethod().Name);
 			return;
 		}
