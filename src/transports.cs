@@ -219,7 +219,7 @@ public class eachRegularTransport : MonoBehaviour {
         responseFailed = 0;
         // The method name is found by reflection, so it must stay "loadTruck". It names both the
         // request and the "loadTruckWait" poller. Renaming either method breaks the polling.
-        response = _GLOBAL.online(GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name, _ENV.URL_LOGISTICS, postData, GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name);
+        response = _GLOBAL.online(GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name, _ENV.URL_LOGISTICS, postData, GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name + "Wait");
         InvokeRepeating(GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name + "Wait", 0.1f, 0.1f);
         _GLOBAL.message.startWaiting();
     }
@@ -511,12 +511,11 @@ public class unload : MonoBehaviour {
 		}
 
         // transport_driving_time is in seconds, so time is in whole minutes. Under one minute,
-        // time is 0 and the speed division below fails.
+        // time is 0 and the average speed is shown as 0.
         int time = truck.transport_driving_time / 60;
         int totalTime = (_GLOBAL.getTime() - truck.transport_load_time) / 60;
-        // This is integer division: distance / minutes * 60 gives speed per hour. Example: 300 km
-        // in 240 min gives 1 * 60 = 60, not 75.
-        int speedAverage = Mathf.RoundToInt(truck.transport_load_distance / time * 60);
+        // Distance / minutes * 60 gives speed per hour. Example: 300 km in 240 min gives 75.
+        int speedAverage = time > 0 ? Mathf.RoundToInt(truck.transport_load_distance / time * 60) : 0;
 
         drivingTime.text = _GLOBAL.zero(time / 60) + ":" + _GLOBAL.zero(time % 60) + ":" + _GLOBAL.zero(truck.transport_driving_time % 60);
         this.totalTime.text = _GLOBAL.zero(totalTime / 60) + ":" + _GLOBAL.zero(totalTime % 60) + ":" + _GLOBAL.zero((_GLOBAL.getTime() - truck.transport_load_time) % 60);
@@ -555,7 +554,7 @@ public class unload : MonoBehaviour {
         postData.AddField("trucks", truck.id);
 
         responseFailed = 0;
-        response = _GLOBAL.online(GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name, _ENV.URL_LOGISTICS, postData, GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name);
+        response = _GLOBAL.online(GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name, _ENV.URL_LOGISTICS, postData, GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name + "Wait");
         InvokeRepeating(GetType().GetMethod(MethodInfo.GetCurrentMethod().Name).Name + "Wait", 0.1f, 0.1f);
         _GLOBAL.message.startWaiting();
     }
