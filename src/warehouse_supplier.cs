@@ -455,6 +455,10 @@ public class warehouse_supplier : MonoBehaviour
 			                               .FindAll(UserTruck => UserTruck.trailer_id > 0)
 			                               .FindAll(UserTruck => UserTruck.driver1 > 0);
 
+		foreach (GameObject each in trucks_go)
+			Destroy(each);
+		trucks_go.Clear();
+
 		int width = 280;
 		int totalWidth = 0;
 		int trucksCount = 0;
