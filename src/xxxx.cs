@@ -553,8 +553,8 @@ public class xxxx : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Units are set first, then the trailer and cargo names. Each call to applyLabels adds another
-	/// full set of entries to the static lists.
+	/// Units are set first, then the trailer and cargo names. Each call to applyLabels replaces the
+	/// entries in the static lists.
 	/// </summary>
 	public void applyGameLang() {
 		
@@ -592,11 +592,12 @@ public class xxxx : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Adds 6 trailer types and the cargo names to the static lists. Nothing here clears the lists
-	/// first, so every call adds a second copy of each name, and anything that reads by index or
-	/// counts entries sees the total of all calls so far.
+	/// Adds 6 trailer types and the cargo names to the static lists. The lists are cleared
+	/// first, so after any call they hold exactly one copy of each name.
 	/// </summary>
 	void applyLabels() {
+		labels._trailers.Clear ();
+		labels._cargos.Clear ();
 
 		// The first argument is the name used as the key. Trailer positions 0 to 5 follow the
 		// order of these lines.
