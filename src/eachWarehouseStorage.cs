@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
+using System.Globalization;
 
 public class eachWarehouseStorage : MonoBehaviour {
 
@@ -70,7 +71,7 @@ public class eachWarehouseStorage : MonoBehaviour {
 
 	public void updateCantity(string response) {
 		// Parse throws on missing or non-numeric fields, and then the row is not refreshed.
-		demand.weight = float.Parse(json.get ("data.transport.weight", response));
+		demand.weight = float.Parse(json.get ("data.transport.weight", response), CultureInfo.InvariantCulture);
 		demand.pal = int.Parse(json.get ("data.transport.pal", response));
 		demand.volume = int.Parse(json.get ("data.transport.volume", response));
 		// Redrawing the whole row updates both the weight label and the supply figure.

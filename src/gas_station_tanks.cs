@@ -2,6 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Shows up to five station fuel tanks, prices a refill of the ticked ones and sends the purchase
@@ -216,17 +217,17 @@ public class gas_station_tanks : MonoBehaviour {
 		// "t1.left".
 		User.company.gas_tanks = User.company.gas_tanks.Replace("\\", string.Empty);
 		// All five tanks are parsed even when some are locked, so the data must contain t1 to t5.
-		fuel_left1 = float.Parse(json.get("t1.left", User.company.gas_tanks));
-		fuel_left2 = float.Parse(json.get("t2.left", User.company.gas_tanks));
-		fuel_left3 = float.Parse(json.get("t3.left", User.company.gas_tanks));
-		fuel_left4 = float.Parse(json.get("t4.left", User.company.gas_tanks));
-		fuel_left5 = float.Parse(json.get("t5.left", User.company.gas_tanks));
+		fuel_left1 = float.Parse(json.get("t1.left", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_left2 = float.Parse(json.get("t2.left", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_left3 = float.Parse(json.get("t3.left", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_left4 = float.Parse(json.get("t4.left", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_left5 = float.Parse(json.get("t5.left", User.company.gas_tanks), CultureInfo.InvariantCulture);
 
-		fuel_total1 = float.Parse(json.get("t1.cap", User.company.gas_tanks));
-		fuel_total2 = float.Parse(json.get("t2.cap", User.company.gas_tanks));
-		fuel_total3 = float.Parse(json.get("t3.cap", User.company.gas_tanks));
-		fuel_total4 = float.Parse(json.get("t4.cap", User.company.gas_tanks));
-		fuel_total5 = float.Parse(json.get("t5.cap", User.company.gas_tanks));
+		fuel_total1 = float.Parse(json.get("t1.cap", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_total2 = float.Parse(json.get("t2.cap", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_total3 = float.Parse(json.get("t3.cap", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_total4 = float.Parse(json.get("t4.cap", User.company.gas_tanks), CultureInfo.InvariantCulture);
+		fuel_total5 = float.Parse(json.get("t5.cap", User.company.gas_tanks), CultureInfo.InvariantCulture);
 		printInfos();
 	}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class json : MonoBehaviour {
 
@@ -63,7 +64,7 @@ public class json : MonoBehaviour {
 		}
 
 		float output_float = 0;
-		if (float.TryParse (result, out output_float)) {
+		if (float.TryParse (result, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out output_float)) {
 			return result;
 		}
 

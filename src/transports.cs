@@ -6,6 +6,7 @@ using Ricimi;
 using Store;
 using System.Reflection;
 using UnityEngine.Events;
+using System.Globalization;
 
 public class eachRegularTransport : MonoBehaviour {
 
@@ -273,14 +274,14 @@ public class eachRegularTransport : MonoBehaviour {
 
                         truck.transport_id = int.Parse(json.get("transport_id", jsonValue, string.Empty));
                         truck.transport_cargo = json.get("transport_cargo", jsonValue, string.Empty);
-                        truck.transport_cantity = float.Parse(json.get("transport_cantity", jsonValue, string.Empty));
+                        truck.transport_cantity = float.Parse(json.get("transport_cantity", jsonValue, string.Empty), CultureInfo.InvariantCulture);
                         truck.transport_type = json.get("transport_type", jsonValue, string.Empty);
                         truck.transport_city = int.Parse(json.get("transport_city", jsonValue, string.Empty));
                         truck.transport_revenue = int.Parse(json.get("transport_revenue", jsonValue, string.Empty));
                         truck.route_destination = int.Parse(json.get("route_destination", jsonValue, string.Empty));
                         truck.route_distance = int.Parse(json.get("route_distance", jsonValue, string.Empty));
-                        truck.route_remaining = float.Parse(json.get("route_remaining", jsonValue, string.Empty));
-                        truck.transport_weight = float.Parse(json.get("transport_weight", jsonValue, string.Empty));
+                        truck.route_remaining = float.Parse(json.get("route_remaining", jsonValue, string.Empty), CultureInfo.InvariantCulture);
+                        truck.transport_weight = float.Parse(json.get("transport_weight", jsonValue, string.Empty), CultureInfo.InvariantCulture);
                         truck.driving_style = int.Parse(json.get("driving_style", jsonValue, string.Empty));
                     } catch (Exception e) {
                         FindObjectOfType<updateDispatcher>().startUpdate();

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Polls the server on a fixed interval and copies the returned company, user, truck and driver
@@ -106,22 +107,22 @@ public class updateDispatcher : MonoBehaviour
                 // Trucks are matched by id against the locally known list; a "trk" id with no
                 // local truck makes Find return null and ends the whole update at the next line.
                 Store.UserTruck updateTruck = User.trucks.Find(UserTruck => UserTruck.id == int.Parse(node.SelectSingleNode("id").InnerText));
-                updateTruck.km = float.Parse(node.SelectSingleNode("km").InnerText);
+                updateTruck.km = float.Parse(node.SelectSingleNode("km").InnerText, CultureInfo.InvariantCulture);
                 updateTruck.driver1 = int.Parse(node.SelectSingleNode("d1").InnerText);
                 updateTruck.driver2 = int.Parse(node.SelectSingleNode("d2").InnerText);
                 updateTruck.damaged = node.SelectSingleNode("dmg").InnerText;
                 updateTruck.city = int.Parse(node.SelectSingleNode("city").InnerText);
-                updateTruck.fuel_left = float.Parse(node.SelectSingleNode("fuel").InnerText);
+                updateTruck.fuel_left = float.Parse(node.SelectSingleNode("fuel").InnerText, CultureInfo.InvariantCulture);
                 updateTruck.route_destination = int.Parse(node.SelectSingleNode("dest").InnerText);
                 updateTruck.route_distance = int.Parse(node.SelectSingleNode("dist").InnerText);
-                updateTruck.route_remaining = float.Parse(node.SelectSingleNode("rmn").InnerText);
+                updateTruck.route_remaining = float.Parse(node.SelectSingleNode("rmn").InnerText, CultureInfo.InvariantCulture);
                 updateTruck.current_speed = int.Parse(node.SelectSingleNode("spd").InnerText);
                 updateTruck.driving_style = int.Parse(node.SelectSingleNode("syl").InnerText);
                 updateTruck.transport_cargo = node.SelectSingleNode("crg").InnerText;
-                updateTruck.transport_damage = float.Parse(node.SelectSingleNode("tdmg").InnerText);
+                updateTruck.transport_damage = float.Parse(node.SelectSingleNode("tdmg").InnerText, CultureInfo.InvariantCulture);
                 updateTruck.transport_load_time = int.Parse(node.SelectSingleNode("ltm").InnerText);
                 updateTruck.transport_driving_time = int.Parse(node.SelectSingleNode("dtm").InnerText);
-                updateTruck.transport_load_distance = float.Parse(node.SelectSingleNode("ldit").InnerText);
+                updateTruck.transport_load_distance = float.Parse(node.SelectSingleNode("ldit").InnerText, CultureInfo.InvariantCulture);
                 updateTruck.action = node.SelectSingleNode("act").InnerText;
             }
             foreach (System.Xml.XmlNode node in drivers)
@@ -129,9 +130,9 @@ public class updateDispatcher : MonoBehaviour
                 // Same matching for drivers: an unknown "drv" id stops parsing of every remaining
                 // driver.
                 Store.Drivers updateDriver = User.drivers.Find(Drivers => Drivers.id == int.Parse(node.SelectSingleNode("id").InnerText));
-                updateDriver.km = float.Parse(node.SelectSingleNode("km").InnerText);
+                updateDriver.km = float.Parse(node.SelectSingleNode("km").InnerText, CultureInfo.InvariantCulture);
                 updateDriver.truck = int.Parse(node.SelectSingleNode("t").InnerText);
-                updateDriver.energy_left = float.Parse(node.SelectSingleNode("e").InnerText);
+                updateDriver.energy_left = float.Parse(node.SelectSingleNode("e").InnerText, CultureInfo.InvariantCulture);
             }
         }
         catch (Exception) { }
@@ -193,22 +194,22 @@ public class updateDispatcher : MonoBehaviour
             try
             {
                 jsonblock = "{" + json.get(truck.id.ToString(), jsondata, string.Empty, false) + "}";
-                truck.km = float.Parse(json.get("km", jsonblock, string.Empty, false));
+                truck.km = float.Parse(json.get("km", jsonblock, string.Empty, false), CultureInfo.InvariantCulture);
                 truck.driver1 = int.Parse(json.get("driver1", jsonblock, string.Empty, false));
                 truck.driver2 = int.Parse(json.get("driver2", jsonblock, string.Empty, false));
                 truck.damaged = json.get("damaged", jsonblock, string.Empty, false);
                 truck.transport_cargo = json.get("transport_cargo", jsonblock, string.Empty, false);
                 truck.city = int.Parse(json.get("city", jsonblock, string.Empty, false));
-                truck.fuel_left = float.Parse(json.get("fuel_left", jsonblock, string.Empty, false));
+                truck.fuel_left = float.Parse(json.get("fuel_left", jsonblock, string.Empty, false), CultureInfo.InvariantCulture);
                 truck.route_destination = int.Parse(json.get("route_destination", jsonblock, string.Empty, false));
                 truck.route_distance = int.Parse(json.get("route_distance", jsonblock, string.Empty, false));
-                truck.route_remaining = float.Parse(json.get("route_remaining", jsonblock, string.Empty, false));
+                truck.route_remaining = float.Parse(json.get("route_remaining", jsonblock, string.Empty, false), CultureInfo.InvariantCulture);
                 truck.current_speed = int.Parse(json.get("current_speed", jsonblock, string.Empty, false));
                 truck.driving_style = int.Parse(json.get("driving_style", jsonblock, string.Empty, false));
-                truck.transport_damage = float.Parse(json.get("transport_damage", jsonblock, string.Empty, false));
+                truck.transport_damage = float.Parse(json.get("transport_damage", jsonblock, string.Empty, false), CultureInfo.InvariantCulture);
                 truck.transport_load_time = int.Parse(json.get("transport_load_time", jsonblock, string.Empty, false));
                 truck.transport_driving_time = int.Parse(json.get("transport_driving_time", jsonblock, string.Empty, false));
-                truck.transport_load_distance = float.Parse(json.get("transport_load_distance", jsonblock, string.Empty, false));
+                truck.transport_load_distance = float.Parse(json.get("transport_load_distance", jsonblock, string.Empty, false), CultureInfo.InvariantCulture);
                 truck.action = json.get("action", jsonblock, string.Empty, false);
 
             }
@@ -224,8 +225,8 @@ public class updateDispatcher : MonoBehaviour
             {
                 jsonblock = "{" + json.get(driver.id.ToString(), jsondata, string.Empty, false) + "}";
                 driver.truck = int.Parse(json.get("truck", jsonblock, string.Empty, false));
-                driver.km = float.Parse(json.get("km", jsonblock, string.Empty, false));
-                driver.energy_left = float.Parse(json.get("energy_left", jsonblock, string.Empty, false));
+                driver.km = float.Parse(json.get("km", jsonblock, string.Empty, false), CultureInfo.InvariantCulture);
+                driver.energy_left = float.Parse(json.get("energy_left", jsonblock, string.Empty, false), CultureInfo.InvariantCulture);
             }
             catch (Exception e)
             {

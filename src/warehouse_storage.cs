@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Warehouse screen. It lists stored cargo, shows one destination's demand, and sends a chosen city
@@ -150,13 +151,13 @@ public class warehouse_storage : MonoBehaviour
 				this.trucks_used.Add(this.selectedTruckId);
 				userTruck.driver1 = this.selectedDriverId;
 				userTruck.transport_id = int.Parse(json.get("transport_id", truckJson, string.Empty, false));
-				userTruck.transport_cantity = float.Parse(json.get("transport_cantity", truckJson, string.Empty, false));
+				userTruck.transport_cantity = float.Parse(json.get("transport_cantity", truckJson, string.Empty, false), CultureInfo.InvariantCulture);
 				userTruck.transport_city = int.Parse(json.get("transport_city", truckJson, string.Empty, false));
 				userTruck.transport_cargo = json.get("transport_cargo", truckJson, string.Empty, false);
 				userTruck.transport_supplier_id = int.Parse(json.get("transport_supplier_id", truckJson, string.Empty, false));
 				userTruck.route_destination = int.Parse(json.get("route_destination", truckJson, string.Empty, false));
 				userTruck.route_distance = int.Parse(json.get("route_distance", truckJson, string.Empty, false));
-				userTruck.route_remaining = float.Parse(json.get("route_remaining", truckJson, string.Empty, false));
+				userTruck.route_remaining = float.Parse(json.get("route_remaining", truckJson, string.Empty, false), CultureInfo.InvariantCulture);
 				userTruck.driving_style = int.Parse(json.get("driving_style", truckJson, string.Empty, false));
 				userTruck.action = json.get("action", this.response, string.Empty, false);
 				User.drivers.Find((Drivers Drivers) => Drivers.id == this.selectedDriverId).truck = this.selectedTruckId;
@@ -373,7 +374,7 @@ public class warehouse_storage : MonoBehaviour
 				// Unit price times the server distance in hundreds, rounded. For example, price
 				// 2.5 and distance 370 give 3.7, which rounds to 4, so the price is 10. Distances
 				// under 50 round to 0, which makes the reward 0.
-				this.price = float.Parse(json.get("data.cargo.price", this.response, string.Empty, false)) * Mathf.Round((float)int.Parse(json.get("data.distance", this.response, string.Empty, false)) / 100f);
+				this.price = float.Parse(json.get("data.cargo.price", this.response, string.Empty, false), CultureInfo.InvariantCulture) * Mathf.Round((float)int.Parse(json.get("data.distance", this.response, string.Empty, false)) / 100f);
 				this.load_type = json.get("load_type", cargoJson, string.Empty, false);
 				int index = int.Parse(json.get("city", cargoJson, string.Empty, false));
 				City city = _ENV.cities.cities.Find((City City) => City.id == index);
@@ -408,7 +409,7 @@ public class warehouse_storage : MonoBehaviour
 				// Percentage of the supply already used. For example, max 40 and available 10 give
 				// 100 - 25 = 75. A max of 0 makes the division produce infinity or NaN before the
 				// rounding.
-				int num2 = 100 - Mathf.RoundToInt(100f / float.Parse(json.get("max", cargoJson, string.Empty, false)) * float.Parse(json.get("available", cargoJson, string.Empty, false)));
+				int num2 = 100 - Mathf.RoundToInt(100f / float.Parse(json.get("max", cargoJson, string.Empty, false), CultureInfo.InvariantCulture) * float.Parse(json.get("available", cargoJson, string.Empty, false), CultureInfo.InvariantCulture));
 				this.setSupplyRatioColor(num2);
 				// Only "t", "v" and "p" change the icons. Any other type leaves the previous icons
 				// shown.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 /// <summary>
 /// Phone screen flow: companies in the player's city, then their demands, then the closest supplier
@@ -93,17 +94,17 @@ public class warehouse_supplier : MonoBehaviour
                 // a standalone object.
                 string data = "{" + json.get("data.truck", response, string.Empty) + "}";
                 truck.transport_id = int.Parse(json.get("transport_id", data, string.Empty));
-                truck.transport_cantity = float.Parse(json.get("transport_cantity", data, string.Empty));
+                truck.transport_cantity = float.Parse(json.get("transport_cantity", data, string.Empty), CultureInfo.InvariantCulture);
                 truck.transport_city = int.Parse(json.get("transport_city", data, string.Empty));
                 truck.route_destination = int.Parse(json.get("route_destination", data, string.Empty));
                 truck.route_distance = int.Parse(json.get("route_distance", data, string.Empty));
-                truck.route_remaining = float.Parse(json.get("route_remaining", data, string.Empty));
+                truck.route_remaining = float.Parse(json.get("route_remaining", data, string.Empty), CultureInfo.InvariantCulture);
                 truck.driving_style = int.Parse(json.get("driving_style", data, string.Empty));
                 truck.action = json.get("action", data, string.Empty);
 
                 // Percentage of the supplier stock still available after loading. For example, max
                 // 200 and available 50 give 100 / 200 * 50 = 25.
-                int supplyRatio = Mathf.RoundToInt(100f / float.Parse(json.get("data.load-max", response, string.Empty)) * float.Parse(json.get("data.load-available", response, string.Empty)));
+                int supplyRatio = Mathf.RoundToInt(100f / float.Parse(json.get("data.load-max", response, string.Empty), CultureInfo.InvariantCulture) * float.Parse(json.get("data.load-available", response, string.Empty), CultureInfo.InvariantCulture));
 
                 setSupplyRatioColor(supplyRatio);
                 this.supplyRatio.text = supplyRatio + "%";
@@ -383,7 +384,7 @@ public class warehouse_supplier : MonoBehaviour
 
 				supplyCity.text = city.name + " (" + city.country + ")";
 
-                _distance = float.Parse(json.get("data.supplier.distance", response, string.Empty));
+                _distance = float.Parse(json.get("data.supplier.distance", response, string.Empty), CultureInfo.InvariantCulture);
 
 
 				if (_ENV.metric)
@@ -398,7 +399,7 @@ public class warehouse_supplier : MonoBehaviour
 
 				// Same percentage as after loading: for example, max 400 and available 340 give
 				// 85, which stays in the default colour because green needs more than 85.
-				int supplyRatio = Mathf.RoundToInt(100f / float.Parse(json.get("data.supplier.supplier.max", response, string.Empty)) * float.Parse(json.get("data.supplier.supplier.available", response, string.Empty)));
+				int supplyRatio = Mathf.RoundToInt(100f / float.Parse(json.get("data.supplier.supplier.max", response, string.Empty), CultureInfo.InvariantCulture) * float.Parse(json.get("data.supplier.supplier.available", response, string.Empty), CultureInfo.InvariantCulture));
 
 				setSupplyRatioColor(supplyRatio);
 				this.supplyRatio.text = supplyRatio + "%";
