@@ -157,10 +157,10 @@ public class partnership_first : MonoBehaviour {
 
     void cowntdownTime()
     {
-        // Once the timer has run out the whole panel rebuilds, but it keeps ticking on each later
-        // second.
+        // Once the timer has run out the countdown stops and the whole panel rebuilds.
         if (this.workingFinish <= _GLOBAL.getTime())
         {
+            CancelInvoke("cowntdownTime");
             Start();
             resetAll();
             configureLevels();
