@@ -68,12 +68,13 @@ public class deLangCargos : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Appends to the static lists without clearing them, so each call of either entry point adds
-	/// every pair again; calling applyGameLang after applyStartLang leaves each pair in the lists
-	/// twice.
+	/// Clears the static lists, then adds every pair, so calling applyGameLang after
+	/// applyStartLang leaves each pair in the lists once.
 	/// </summary>
 	void applyLabels ()
     {
+        labels._trailers.Clear ();
+        labels._cargos.Clear ();
         // Each Translate pairs the English key the game looks up with the text shown; the key must
         // match the game's trailer name exactly, including case and spaces.
         labels._trailers.Add(new Translate("Frigo", "Kühlschrank"));

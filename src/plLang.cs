@@ -30,8 +30,8 @@ public class plLang : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// In-game setup. Calling it after applyStartLang runs applyLabels a second time, so each
-	/// trailer and cargo list then holds two copies of every pair.
+	/// In-game setup. Calling it after applyStartLang runs applyLabels a second time, which
+	/// replaces the trailer and cargo lists.
 	/// </summary>
 	public void applyGameLang() {
 		// _ENV.metric is read only at this moment. If the setting changes later, the unit strings
@@ -67,10 +67,11 @@ public class plLang : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Appends to the static lists without clearing them first. Every call adds the full set again:
-	/// 8 trailer pairs and 117 cargo pairs per call.
+	/// Clears the static lists, then adds the full set: 8 trailer pairs and 117 cargo pairs.
 	/// </summary>
 	void applyLabels() {
+		labels._trailers.Clear ();
+		labels._cargos.Clear ();
 		// Each Translate pairs an English name with its translated display name.
 		labels._trailers.Add (new Translate ("Frigo", "Przyczepa Frigo"));
 		labels._trailers.Add (new Translate ("Isothermal", "Izotermiczny"));
