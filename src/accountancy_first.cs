@@ -112,14 +112,14 @@ public class accountancy_first : MonoBehaviour
     }
 
     /// <summary>
-    /// Start runs first and reloads the building from User.building. The finish time and level are
-    /// then forced locally so the screen shows the upgrade as already done.
+    /// The level is raised before Start rebuilds the stats. The finish time is then forced locally
+    /// so the screen shows the upgrade as already done.
     /// </summary>
     public void skipTimeCallback()
     {
+        building.level = building.working_level;
         Start();
         building.working_finish = 0;
-        building.level = building.working_level;
         resetAll();
         // The timer must be cancelled by its exact misspelled name. Otherwise it keeps firing
         // after the skip.

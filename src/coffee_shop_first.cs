@@ -118,13 +118,13 @@ public class coffee_shop_first : MonoBehaviour
 
     public void skipTimeCallback ()
     {
+        // The working level becomes the shown level before the refresh rebuilds the stats.
+        building.level = building.working_level;
         // refresh, since user and next stage might be outdated.
         Start();
 
-        // A finish time of zero counts as already passed, so the waiting view turns off and the
-        // working level becomes the shown level.
+        // A finish time of zero counts as already passed, so the waiting view turns off.
         building.working_finish = 0;
-        building.level = building.working_level;
         resetAll();
         CancelInvoke("cowntdownTime");
         configureLevels();

@@ -101,10 +101,10 @@ public class dispatcher_first : MonoBehaviour {
 	}
 
 	public void skipTimeCallback(){
-		// Start reloads the building record first, so the fields below are set on that record.
+		// The level is raised before Start rebuilds the stats; the finish time is cleared after.
+		building.level = building.working_level;
 		Start ();
 		building.working_finish = 0;
-		building.level = building.working_level;
 		resetAll ();
 		CancelInvoke("countdownTime");
 		configureLevels ();

@@ -104,11 +104,10 @@ public class headquarter_first : MonoBehaviour
 
     public void skipTimeCallback()
     {
-        // Start re-reads the building from User.building before the local fields are overwritten
-        // below.
+        // The level is raised before Start rebuilds the stats; the finish time is cleared after.
+        building.level = building.working_level;
         Start();
         building.working_finish = 0;
-        building.level = building.working_level;
         resetAll();
         // Stop the per-second countdown now that the timer is cleared, otherwise it would keep
         // redrawing the waiting text.

@@ -104,11 +104,10 @@ public class partnership_first : MonoBehaviour {
 
     public void skipTimeCallback()
     {
-        // Start reloads the building from User.building, and the fields below are then overwritten
-        // on that fresh object.
+        // The level is raised before Start rebuilds the stats; the finish time is cleared after.
+        building.level = building.working_level;
         this.Start();
         building.working_finish = 0;
-        building.level = building.working_level;
         resetAll();
         CancelInvoke("cowntdownTime");
         configureLevels();

@@ -124,11 +124,10 @@ public class service_first : MonoBehaviour {
     }
 
     public void skipTimeCallback() {
-        // Start is called first to reload the building; the fields below then override the
-        // reloaded values, so this order matters.
+        // The level is raised before Start rebuilds the stats; the finish time is cleared after.
+        this.building.level = this.building.working_level;
         Start();
         this.building.working_finish = 0;
-        this.building.level = this.building.working_level;
         resetAll();
         // The countdown is stopped before configureLevels so the waiting panel is not redrawn with
         // the old finish time.

@@ -94,11 +94,11 @@ public class warehouse_first : MonoBehaviour
 	}
 	public void		skipTimeCallback()
 	{
-		// Start reloads the building and schedules checkNewClocks again. The local fields are then
-		// overwritten so the skipped upgrade counts as finished at once.
+		// The level is raised before Start rebuilds the stats and schedules checkNewClocks again.
+		// The finish time is then cleared so the skipped upgrade counts as finished at once.
+		building.level = building.working_level;
 		Start();
 		building.working_finish = 0;
-		building.level = building.working_level;
 		resetAll();
 		CancelInvoke("cowntdownTime");
 
