@@ -131,6 +131,15 @@ public class BuildingsTests
         Assert.Equal(3, (int)Built(1)["working_level"]);
         Host.Run(1.1f);
         Assert.Equal(_GLOBAL.getTimeFormat(_GLOBAL.intToTime((int)Built(1)["working_finish"])), s.waitingTimeText.text);
+
+        // once the wait is over the countdown stops, so a tab opened afterwards stays open
+        User.building.Find(b => b.building_type == 1).working_finish = _GLOBAL.getTime() + 1;
+        s.Start();
+        Host.Run(2.1f);
+        s.tab1.SetActive(false);
+        s.tab2.SetActive(true);
+        Host.Run(2.1f);
+        Assert.True(s.tab2.activeSelf);
     }
 
     [Fact]
@@ -170,6 +179,7 @@ public class BuildingsTests
         Assert.True(Host.RunUntil(() => User.me.diamonds == 297));
         Assert.False(s.upgradeWaiting.activeSelf);
         Assert.Equal(3, s.levelImg.Count(i => i.color == Color.green));
+        Assert.StartsWith(_ENV.headquarter_levels[2] + " " + labels.drivers + "\n", s.stats_list.text);
         Assert.Equal(3, (int)Built(1)["level"]);
         Assert.Equal(297, (int)Me["diamonds"]);
     }
@@ -280,10 +290,12 @@ public class BuildingsTests
             GameScene.Wire(t.table.seats[0]);
         });
         Panel(c, 1);
+        Assert.True(c.tab3_inactive.activeSelf);
         Assert.Equal("0 / 10", c.first.clockPoints.text);
         Assert.True(Host.RunUntil(() => !c.table.spinner.activeSelf));   // the table lists itself at start
         c.openTab2();
         Panel(c, 2);
+        Assert.True(c.tab3_inactive.activeSelf);
         Assert.True(c.table.spinner.activeSelf);
         Assert.True(Host.RunUntil(() => !c.table.spinner.activeSelf));
         for (int i = 3; i <= 5; i++)

@@ -227,6 +227,12 @@ public class DispatchTests
     public void WorldMapShowsCities()
     {
         Dispatcher();
+        // a refused distance request is sent again when the map reopens for the same city
+        string token = User.me.RUNNING_TOKEN;
+        User.me.RUNNING_TOKEN = "expired";
+        world.openMap(1, "1");
+        Assert.True(GameScene.Shown("WarningPopup", "Invalid session, please log in again"));
+        User.me.RUNNING_TOKEN = token;
         world.openMap(1, "1");
         Assert.True(Host.RunUntil(() => OnlineMapsMarkerManager.instance.items.Count == 3));
         Assert.Equal(new[] { "Berlin", "Hamburg", "Munich" }, OnlineMapsMarkerManager.instance.items.Select(m => m.label));
@@ -354,6 +360,11 @@ public class DispatchTests
         Dispatcher();
         Server.World["users"][0]["bonus_truck"] = User.me.bonus_truck = 0;
         var row = OwnRow(60);
+        int driving = Truck(60).transport_driving_time;
+        Truck(60).transport_driving_time = 30;   // a run under one minute
+        row.clickUnload();
+        Assert.Equal("0 km/h", unloader.averageSpeed.text);
+        Truck(60).transport_driving_time = driving;
         row.clickUnload();
         Assert.Equal(("15:00:00", "70 km/h", 21000.ToString("N0") + " EUR", "+30"),
             (unloader.drivingTime.text, unloader.averageSpeed.text, unloader.moneyReceived.text, unloader.experienceShare.text));

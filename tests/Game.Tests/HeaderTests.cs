@@ -281,6 +281,17 @@ public class HeaderTests
         Assert.Equal(450.5f, User.trucks.Find(t => t.id == 3).route_remaining);
         Assert.Equal(40f, User.drivers.Find(d => d.id == 3).energy_left);
         Assert.InRange(updateDispatcher.lastUpdate, Server.Now() - 2, Server.Now() + 1);
+
+        // a device whose locale writes decimals with a comma reads the server's decimal point the same
+        Me["company"]["trucks_list"].First(t => (int)t["id"] == 3)["route_remaining"] = 120.25;
+        System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            GameObject.FindObjectOfType<updateDispatcher>().startUpdate();
+            Assert.True(Refreshed(() => User.trucks.Find(t => t.id == 3).route_remaining != 450.5f));
+            Assert.Equal(120.25f, User.trucks.Find(t => t.id == 3).route_remaining);
+        }
+        finally { System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null; }
     }
 
     [Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 public class JsonTests
 {
-    const string Reply = "{\"status\":\"success\",\"message\":\"Done\",\"data\":{\"vtp\":15,\"cash\":2.5,\"name\":\"Cluj 2\"," +
+    const string Reply = "{\"status\":\"success\",\"message\":\"Done\",\"data\":{\"vtp\":15,\"cash\":2.5,\"name\":\"Cluj 2\",\"paid\":true,\"note\":null," +
         "\"building\":{\"working_level\":3},\"trucks\":[{\"id\":1},{\"id\":2}],\"user\":{\"id\":7,\"email\":\"a@b.c\"}}}";
 
     [Fact]
@@ -13,6 +13,17 @@ public class JsonTests
         Assert.Equal("2.5", json.get("data.cash", Reply));
         Assert.Equal("Cluj 2", json.get("data.name", Reply));
         Assert.Equal("\"id\":7,\"email\":\"a@b.c\"", json.get("data.user", Reply));
+        Assert.Equal("true", json.get("data.paid", Reply));
+        Assert.Equal("null", json.get("data.note", Reply));
+    }
+
+    [Fact]
+    public void DecimalsReadTheSameUnderACommaLocale()
+    {
+        var before = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+        try { Assert.Equal("2.5", json.get("data.cash", Reply)); }
+        finally { System.Globalization.CultureInfo.CurrentCulture = before; }
     }
 
     [Fact]

@@ -115,6 +115,17 @@ public class SocialTests
         Assert.True(Host.RunUntil(() => c.parent.childCount == 3, 8));
         Assert.Equal("trucker2: Yes, two", GameObject.FindObjectOfType<smallChat>().lastMsgText.text);
 
+        // the poll finds a newer message while a reply is still on its way: the reply shows, nothing twice
+        Say(4, "Anyone else?");
+        c.message_replay.text = "Thanks";
+        c.sendReplay();
+        c.getNewMessages();
+        Assert.True(Host.RunUntil(() => !c.replaySpinner.activeSelf));
+        Host.Frame();
+        var texts = Enumerable.Range(0, c.parent.childCount).Select(i => Row<eachPM>(c.parent, i).message.text).ToList();
+        Assert.Contains("Thanks", texts);
+        Assert.Equal(texts.Distinct(), texts);
+
         var again = PopupOf<Chat>();
         Bubbles(again);
         GameScene.Opener(again.gameObject).name = "ChatLastMessage";
@@ -368,6 +379,13 @@ public class SocialTests
         Assert.All(t.seats.Take(3), s => Assert.True(s.coin_scale == 2f && !s.avatar.gameObject.activeSelf));
         Assert.Equal(17, (int)Player(101)["all_coffees"]);
         Assert.Equal(3, Server.World["seats"].Count(s => (int)s["collected"] == 1));
+
+        // the next visitor's coins show again
+        ((JArray)Server.World["seats"]).Add(new JObject { ["id"] = 5, ["host"] = 101, ["visitor_id"] = 102, ["collected"] = 0, ["time"] = Server.Now() });
+        t.getFriends();
+        Assert.True(Host.RunUntil(() => t.seats[0].avatar.gameObject.activeSelf));
+        Host.Run(1.5f);
+        Assert.True(t.seats[0].coins_group.alpha > 0.9f);
     }
 
     [Fact]

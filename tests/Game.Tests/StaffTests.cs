@@ -42,6 +42,12 @@ public class StaffTests
         Assert.Equal("Eva Lang", (string)Me["company"]["drivers_list"].Last()["name"]);
         Assert.Equal(1, Tutorial.hiredDrivers);
         Assert.InRange(User.me.last_driver, (int)Me["last_driver"] - 2, (int)Me["last_driver"] + 2);
+
+        // a refused list takes the spinner away again
+        User.me.RUNNING_TOKEN = "expired";
+        s.downloadDriversList();
+        Assert.True(GameScene.Shown("WarningPopup", "Invalid session, please log in again"));
+        Assert.False(s.spinner.activeSelf);
     }
 
     [Fact]

@@ -352,6 +352,9 @@ public class TrucksTests
     {
         Trailers();
         trailers.openBuyTrailerPanel();
+        trailers.openTrailersTab();
+        trailers.openBuyTrailerPanel();
+        Host.Frame();
         Assert.Equal(_ENV.trailers.trailers.Count, trailers.buyParent.GetComponentsInChildren<eachTrailer>().Length);
         var frigo = TrailerRow(trailers.buyParent, 2);
         Assert.Equal("45,000 " + labels.currency, frigo.info.text);
