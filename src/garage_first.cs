@@ -49,7 +49,7 @@ public class garage_first : MonoBehaviour {
 	int last_coin_check;
 	
 	public void addOneClock () {
-		FindObjectOfType<building> ().useClocks ((int) Store.BuildingType.Garage, User.location.id, 1);
+		FindObjectOfType<building> ().useClocks (Store.BuildingType.Garage, User.location.id, 1);
 	}
 	public void checkTutorial () {
 		FindObjectOfType<Tutorial> ().tutorialCheck ();
@@ -58,10 +58,10 @@ public class garage_first : MonoBehaviour {
 		GameObject.Find("HeaderClocksBG").GetComponent<Ricimi.PopupOpener>().OpenPopup();
 	}
 	public void addMoreClocks () {
-		FindObjectOfType<building> ().useClocks ((int) Store.BuildingType.Garage, User.location.id, maxClockPoints);
+		FindObjectOfType<building> ().useClocks (Store.BuildingType.Garage, User.location.id, maxClockPoints);
 	}
 	public void upgradeBuilding () {
-		FindObjectOfType<building> ().upgradeBuilding ((int) Store.BuildingType.Garage, User.location.id);
+		FindObjectOfType<building> ().upgradeBuilding (Store.BuildingType.Garage, User.location.id);
 	}
 	public void skipTimeAsk () {
 		//ask for diamonds
@@ -71,7 +71,7 @@ public class garage_first : MonoBehaviour {
 		FindObjectOfType<messages> ().printDialogPopup (callback, labels.are_you_hurry, labels.pay_diamonds_speed_up_ask.Replace ("%vtp%", (_ENV.DIAMONDS_PER_HOUR * Mathf.CeilToInt((workingFinish - _GLOBAL.getTime()) / 3600f)).ToString()), labels.ok);
 	}
 	public void skipTimeProceed () {
-		FindObjectOfType<building> ().skipBuildingTime ((int) Store.BuildingType.Garage, User.location.id);
+		FindObjectOfType<building> ().skipBuildingTime (Store.BuildingType.Garage, User.location.id);
 	}
 	//response from server
 	public void addClocksCallback (int clocks) {
@@ -117,7 +117,7 @@ public class garage_first : MonoBehaviour {
 			workingFinish = building.working_finish;
 		} catch (System.Exception e) {
 			building = User.building.Find (delegate (CompanyBuildings CompanyBuildings) {
-				return CompanyBuildings.building_type == (int) Store.BuildingType.Garage;
+				return CompanyBuildings.building_type == Store.BuildingType.Garage;
 			});
 			workingFinish = building.working_finish;
 		}
@@ -149,7 +149,7 @@ public class garage_first : MonoBehaviour {
 	}
 	public void Start () {
 		 building = User.building.Find (delegate (CompanyBuildings CompanyBuildings) {
-			return CompanyBuildings.building_type == (int) Store.BuildingType.Garage;
+			return CompanyBuildings.building_type == Store.BuildingType.Garage;
 		});
 		
 		resetAll ();
@@ -248,7 +248,7 @@ public class garage_first : MonoBehaviour {
 		}
 		//set inprogress circle
 		int max_level = _ENV.buildings.buildings.Find (delegate (Building Building) {
-			return Building.type == (int) Store.BuildingType.Garage;
+			return Building.type == Store.BuildingType.Garage;
 		}).upgrades.Count;
 		if (counter_level_green < max_level && building.current_points > 0) {
 			levelImg [counter_level_green].color = Color.blue;
@@ -272,7 +272,7 @@ public class garage_first : MonoBehaviour {
 			} else {
 				nextLevelDetails.SetActive (true);
 				BuildingUpgradesLevels next_level = _ENV.buildings.buildings.Find (delegate (Building Building) {
-					return Building.type == (int) Store.BuildingType.Garage;
+					return Building.type == Store.BuildingType.Garage;
 				}).upgrades.Find (delegate (BuildingUpgradesLevels BuildingUpgradesLevels) {
 					return BuildingUpgradesLevels.level == (building.level + 1);
 				});
