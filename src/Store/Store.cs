@@ -705,13 +705,12 @@ namespace Store
 
         /// <summary>
         /// Parses cargo offers. The nested brackets are flattened into a single list, and
-        /// backslashes are stripped before deserialization. Backslashes inside string values are
-        /// removed too.
+        /// escaped slashes are unescaped before deserialization.
         /// </summary>
         public static warehouseCollectionStore storeJson(WWW response)
         {
             var responseJson = json.get("data.cargos", response, "cargos");
-            responseJson = responseJson.Replace("[[", "[").Replace("]]", "]").Replace("\\", string.Empty);
+            responseJson = responseJson.Replace("[[", "[").Replace("]]", "]").Replace("\\/", "/");
             var cargos = JsonUtility.FromJson<warehouseCollectionStore>(responseJson);
             return cargos;
         }

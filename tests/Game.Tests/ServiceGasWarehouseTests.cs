@@ -215,6 +215,14 @@ public class ServiceGasWarehouseTests
         Assert.Equal(new[] { "Groceries", "9.5 " + labels.tUnit }, new[] { row.cargo.text, row.weight.text });
         Assert.True(row.tone.activeSelf);
         Assert.False(w.noStorage.activeSelf);
+
+        // a name with quotes and a backslash reads as written
+        Company["warehouse_storage"][0]["cargo_name"] = "Pipes 12\" \\ 6m";
+        w.clearAll();
+        Host.Frame();
+        w.getWarehouseStorage();
+        Assert.True(Host.RunUntil(() => All<eachWarehouseStorage>().Length == 1));
+        Assert.Equal("Pipes 12\" \\ 6m", All<eachWarehouseStorage>()[0].cargo.text);
     }
 
     [Fact]
