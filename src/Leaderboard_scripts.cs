@@ -75,7 +75,7 @@ public class Leaderboard : MonoBehaviour {
 	private void getLeaderboardWait() {
 		// An empty url is treated as a request that never started, so polling stops with nothing
 		// shown.
-		if (response.url == string.Empty) {CancelInvoke(MethodInfo.GetCurrentMethod().Name);return;}
+		if (response.url == string.Empty) {CancelInvoke(MethodInfo.GetCurrentMethod().Name);block = false;return;}
 		
 		// Runs once on completion whatever the outcome, so the spinner hides and paging unblocks
 		// even on errors.

@@ -280,6 +280,7 @@ public class coffee_shop_table : MonoBehaviour
         if (response.url == string.Empty)
         {
             CancelInvoke(MethodBase.GetCurrentMethod().Name);
+            block = false;
             return;
         }
 

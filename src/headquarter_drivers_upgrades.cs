@@ -46,7 +46,7 @@ public class headquarter_drivers_upgrades : MonoBehaviour {
 	Store.Drivers driver;
 	/// <summary>
 	/// Stops a second add, upgrade or licence request while one is in flight. It is cleared when
-	/// the response is done.
+	/// the response is done, or when no request went out.
 	/// </summary>
 	bool block = false;
 	/// <summary>
@@ -231,6 +231,7 @@ public class headquarter_drivers_upgrades : MonoBehaviour {
 		//check for errors
 		if(response.url == string.Empty){
 			CancelInvoke(System.Reflection.MethodBase.GetCurrentMethod().Name);
+			block = false;
 			return;
 		}else if(response.isDone == true){
 			
@@ -315,6 +316,7 @@ public class headquarter_drivers_upgrades : MonoBehaviour {
 		//check for errors
 		if(response.url == string.Empty){
 			CancelInvoke(System.Reflection.MethodBase.GetCurrentMethod().Name);
+			block = false;
 			return;
 		}else if(response.isDone == true){
 			
@@ -391,6 +393,7 @@ public class headquarter_drivers_upgrades : MonoBehaviour {
 		//check for errors
 		if(response.url == string.Empty){
 			CancelInvoke(System.Reflection.MethodBase.GetCurrentMethod().Name);
+			block = false;
 			return;
 		}else if(response.isDone == true){
 			

@@ -314,6 +314,14 @@ public class SocialTests
         Assert.Equal("Page 2", l.pageText.text);
         Assert.True(l.nextPageBtn.activeSelf);
 
+        // an earlier leaderboard's request still runs: this page sends nothing, and a later one loads
+        var earlier = _GLOBAL.online("getLeaderboard", _ENV.URL_LOGISTICS, null, "getLeaderboardWait");
+        l.nextPage();
+        Assert.True(Host.RunUntil(() => earlier.isDone));
+        Host.Frame();
+        l.prevPage();
+        Assert.True(Host.RunUntil(() => shows("trucker2")));
+
         l.askLeaderboard("money");
         Assert.True(Host.RunUntil(() => shows("trucker1")));
         Assert.Equal("250.0 K", Row<eachLeaderboard>(l.parent, 0).moneyText.text);
@@ -372,6 +380,14 @@ public class SocialTests
     public void CollectCoffees()
     {
         var t = Coffee();
+        // an earlier coffee screen's collect (refused) still runs: this tap sends nothing, and a later one works
+        var token = User.me.RUNNING_TOKEN;
+        User.me.RUNNING_TOKEN = "expired";
+        var earlier = _GLOBAL.online("collectCoffees", _ENV.URL_LOGISTICS, null, "collectCoffeesWait");
+        User.me.RUNNING_TOKEN = token;
+        t.collectCoffees();
+        Assert.True(Host.RunUntil(() => earlier.isDone));
+        Host.Frame();
         t.collectCoffees();
         Assert.True(Host.RunUntil(() => t.allCoffees.text == "17"));
         Assert.Equal("0", t.currentCoffees.text);

@@ -166,6 +166,11 @@ public class StaffTests
         Assert.True(s.details_button_skip_time.activeSelf);
         Assert.Equal(255, ((Color32)s.details_fragile.color).a);
 
+        // an earlier drivers screen's upgrade still runs: this tap sends nothing, and a later one works
+        var earlier = _GLOBAL.online("upgradeDriver", _ENV.URL_LOGISTICS, null, "upgradeDriverWait");
+        u.upgradeDriver();
+        Assert.True(Host.RunUntil(() => earlier.isDone));
+        Host.Frame();
         u.upgradeDriver();
         Assert.True(Host.RunUntil(() => d.rating == 3));
         Assert.Equal(0, d.clocks);
